@@ -25,6 +25,8 @@ namespace Braletra.Core.Helper
             Lowshelf,
             Highshelf,
             Notch,
+            // Not listed in CalculateCoefficients' switch: a type that no filter is calculated for.
+            FT_UNDEFINED,
         }
 
         /// <summary>

@@ -258,10 +258,10 @@ namespace Braletra.MelroVik
         switch (currentXO.filterType)
         {
           case Core.DataStructs.Base.DataSingleBiQuad.FilterType.FT_HP:
-            secondFilterType = BiQuadCalculator.FilterType.FT_HP_2ndOrder;
+            secondFilterType = BiQuadCalculator.FilterType.Highpass;
             break;
           case Core.DataStructs.Base.DataSingleBiQuad.FilterType.FT_LP:
-            secondFilterType = BiQuadCalculator.FilterType.FT_LP_2ndOrder;
+            secondFilterType = BiQuadCalculator.FilterType.Lowpass;
             break;
           default:
             break;
@@ -383,8 +383,8 @@ namespace Braletra.MelroVik
 
       BiQuadCalculator bi = new BiQuadCalculator(Program.LogBiQ);
       Core.DataStructs.Base.DataSingleEQ currentEQ = Program._dataSettingsOverview[(int)preset & 1].GraphicEQs.FrontRearSelection[frontRearSelection].LeftRightChannels[channelSelection].EQList[index];
-      BiQuadCalculator.FilterType secondFilterType = BiQuadCalculator.FilterType.FT_EQ_Lowcut;
-      // EQ bands are always calculated as enabled, with type FT_EQ_Lowcut.
+      BiQuadCalculator.FilterType secondFilterType = BiQuadCalculator.FilterType.Peak;
+      // EQ bands are always calculated as enabled, as peaking filters.
       byte[] calcBiquadValues = bi.CalculateBiQuads(secondFilterType, currentEQ.fGain, (double)currentEQ.iFrequence, currentEQ.dQ, true);
       byte[] rawBiQuads = bi.CalculateRealValuesOfBiquads(currentEQ);
 
@@ -608,30 +608,30 @@ namespace Braletra.MelroVik
         case Core.DataStructs.Base.DataSingleBiQuad.FilterType.FT_HP:
           // 1st order filter? Then we have to return FT_HP_1stOrder
           if (biQuadDefinition.slewRate == Core.DataStructs.Base.DataSingleBiQuad.SlewRate.R_6dB)
-            retValue = BiQuadCalculator.FilterType.FT_HP_1stOrder;
+            retValue = BiQuadCalculator.FilterType.Highpass6DB;
           // 2nd order filter? Then we have to return FT_HP_2ndOrder
           if (biQuadDefinition.slewRate == Core.DataStructs.Base.DataSingleBiQuad.SlewRate.R_12dB)
-            retValue = BiQuadCalculator.FilterType.FT_HP_2ndOrder;
+            retValue = BiQuadCalculator.FilterType.Highpass;
           break;
         case Core.DataStructs.Base.DataSingleBiQuad.FilterType.FT_LP:
           // 1st order filter? Then we have to return FT_LP_1stOrder
           if (biQuadDefinition.slewRate == Core.DataStructs.Base.DataSingleBiQuad.SlewRate.R_6dB)
-            retValue = BiQuadCalculator.FilterType.FT_LP_1stOrder;
+            retValue = BiQuadCalculator.FilterType.Lowpass6DB;
           // 2nd order filter? Then we have to return FT_LP_2ndOrder
           if (biQuadDefinition.slewRate == Core.DataStructs.Base.DataSingleBiQuad.SlewRate.R_12dB)
-            retValue = BiQuadCalculator.FilterType.FT_LP_2ndOrder;
+            retValue = BiQuadCalculator.FilterType.Lowpass;
           break;
         case Core.DataStructs.Base.DataSingleBiQuad.FilterType.FT_BP_Q0:
-          retValue = BiQuadCalculator.FilterType.FT_BP_Q0;
+          retValue = BiQuadCalculator.FilterType.Bandpass;
           break;
         case Core.DataStructs.Base.DataSingleBiQuad.FilterType.FT_BP_NONQ0:
-          retValue = BiQuadCalculator.FilterType.FT_BP_NONQ0;
+          retValue = BiQuadCalculator.FilterType.Bandpass;
           break;
         case Core.DataStructs.Base.DataSingleBiQuad.FilterType.FT_PEAK:
-          retValue = BiQuadCalculator.FilterType.FT_PEAK;
+          retValue = BiQuadCalculator.FilterType.Peak;
           break;
         case Core.DataStructs.Base.DataSingleBiQuad.FilterType.FT_DIRECT:
-          retValue = BiQuadCalculator.FilterType.FT_DIRECT;
+          retValue = BiQuadCalculator.FilterType.FT_UNDEFINED;
           break;
       }
       return retValue;

@@ -289,18 +289,18 @@ namespace Braletra.MelroVik
                 //########################
                 //accessing the delay
 
-                if (result && !DataExchanger.SendChanges4DelayOrGain(presetToParse, CustomControls.ControlPosition.FrontChannels, SingleTimeDelay.DisplayMode.Delay, true))
+                if (result && !DataExchanger.SendChanges4DelayOrGain(presetToParse, CustomControls.ControlPosition.RearLeft, SingleTimeDelay.DisplayMode.Delay, true))
                 {
                     Program.Log.WarnFormat("Requesting the time delay settings of {0} and channel {1} failed!", presetToParse.ToString(),
-                        CustomControls.ControlPosition.FrontChannels.ToString());
+                        CustomControls.ControlPosition.RearLeft.ToString());
                     result = false;
                 }
                 UpdateStatusProgress(result);
 
-                if (result && !DataExchanger.SendChanges4DelayOrGain(presetToParse, CustomControls.ControlPosition.RearChannels, SingleTimeDelay.DisplayMode.Delay, true))
+                if (result && !DataExchanger.SendChanges4DelayOrGain(presetToParse, CustomControls.ControlPosition.RearRight, SingleTimeDelay.DisplayMode.Delay, true))
                 {
                     Program.Log.WarnFormat("Requesting the time delay settings of {0} and channel {1} failed!", presetToParse.ToString(),
-                        CustomControls.ControlPosition.RearChannels.ToString());
+                        CustomControls.ControlPosition.RearRight.ToString());
                     result = false;
                 }
                 UpdateStatusProgress(result);
@@ -321,16 +321,16 @@ namespace Braletra.MelroVik
                 //###############
                 //gain level
 
-                if (result && !DataExchanger.SendChanges4DelayOrGain(presetToParse, CustomControls.ControlPosition.FrontChannels, SingleTimeDelay.DisplayMode.Level, true))
+                if (result && !DataExchanger.SendChanges4DelayOrGain(presetToParse, CustomControls.ControlPosition.RearLeft, SingleTimeDelay.DisplayMode.Level, true))
                 {
-                    Program.Log.WarnFormat("Requesting the gain level settings of {0} and channel {1} failed!", presetToParse.ToString(), CustomControls.ControlPosition.FrontChannels.ToString());
+                    Program.Log.WarnFormat("Requesting the gain level settings of {0} and channel {1} failed!", presetToParse.ToString(), CustomControls.ControlPosition.RearLeft.ToString());
                     result = false;
                 }
                 UpdateStatusProgress(result);
 
-                if (result && !DataExchanger.SendChanges4DelayOrGain(presetToParse, CustomControls.ControlPosition.RearChannels, SingleTimeDelay.DisplayMode.Level, true))
+                if (result && !DataExchanger.SendChanges4DelayOrGain(presetToParse, CustomControls.ControlPosition.RearRight, SingleTimeDelay.DisplayMode.Level, true))
                 {
-                    Program.Log.WarnFormat("Requesting the gain level settings of {0} and channel {1} failed!", presetToParse.ToString(), CustomControls.ControlPosition.RearChannels.ToString());
+                    Program.Log.WarnFormat("Requesting the gain level settings of {0} and channel {1} failed!", presetToParse.ToString(), CustomControls.ControlPosition.RearRight.ToString());
                     result = false;
                 }
                 UpdateStatusProgress(result);

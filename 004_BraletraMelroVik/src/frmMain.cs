@@ -460,7 +460,7 @@ namespace Braletra.MelroVik
       // Offline, only the UI changes.
       if (SerialCom.IsInitialized() && !DataExchanger.IsPresetTheSame(PresetDefinition.NormalPreset1)) {
         //Send change to device
-        I2cApi.ExitStatus sendResult = DataExchanger.SendPresetChange(PresetDefinition.NormalPreset1, this);
+        DataExchanger.SendPresetChange(PresetDefinition.NormalPreset1, this);
       }
       SetPresetDefinition4AllControls(PresetDefinition.NormalPreset1);
       // The overview is opened only from the start page. On any other page the current page stays,
@@ -475,7 +475,7 @@ namespace Braletra.MelroVik
       grpBoxSumInput.Enabled = false;
       if (SerialCom.IsInitialized() && !DataExchanger.IsPresetTheSame(PresetDefinition.NormalPreset2)) {
         //Send change to device
-        I2cApi.ExitStatus sendResult = DataExchanger.SendPresetChange(PresetDefinition.NormalPreset2, this);
+        DataExchanger.SendPresetChange(PresetDefinition.NormalPreset2, this);
       }
       SetPresetDefinition4AllControls(PresetDefinition.NormalPreset2);
       if (_currentControl == CustomUserControls.StartControl) {
@@ -494,7 +494,7 @@ namespace Braletra.MelroVik
       }
       if (SerialCom.IsInitialized() && !DataExchanger.IsPresetTheSame(PresetDefinition.SummingPreset1)) {
         //Send change to device
-        I2cApi.ExitStatus sendResult = DataExchanger.SendPresetChange(PresetDefinition.SummingPreset1, this);
+        DataExchanger.SendPresetChange(PresetDefinition.SummingPreset1, this);
       }
       SetPresetDefinition4AllControls(PresetDefinition.SummingPreset1);
       if (_currentControl == CustomUserControls.StartControl) {
@@ -511,7 +511,7 @@ namespace Braletra.MelroVik
       }
       if (SerialCom.IsInitialized() && !DataExchanger.IsPresetTheSame(PresetDefinition.SummingPreset2)) {
         //Send change to device
-        I2cApi.ExitStatus sendResult = DataExchanger.SendPresetChange(PresetDefinition.SummingPreset2, this);
+        DataExchanger.SendPresetChange(PresetDefinition.SummingPreset2, this);
       }
       SetPresetDefinition4AllControls(PresetDefinition.SummingPreset2);
       if (_currentControl == CustomUserControls.StartControl) {

@@ -4,7 +4,10 @@ namespace Braletra.Core.Helper.Delegates
     {
         Status      = 0,
         Copyright   = 1,
-        Preset = 2
+        Preset = 2,
+        IconLeft = Status,
+        StatusBar1 = Status,
+        StatusBar3 = Preset
     }
    
     

@@ -1,6 +1,6 @@
 namespace Braletra.MelroVik.DataStructs
 {
-    public class DataLevel : Braletra.Core.DataStructs.Base.DataChannelBase
+    public class DataLevel : DataChannelBase
     {
         
         public DataLevel()

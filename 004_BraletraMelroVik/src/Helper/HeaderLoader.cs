@@ -2,9 +2,6 @@ namespace Braletra.MelroVik.Helper
 {
     using Braletra.Core.DataStructs.Base;
     using Braletra.MelroVik.UserControls;
-    using Braletra.MelroVik.UserControls.CrossoverSettings;
-    using Braletra.MelroVik.UserControls.FrontRearSelection;
-    using Braletra.MelroVik.UserControls.SizeSelection;
 
     /// <summary>
     /// holds the methods to load the strings for header depending on the current preset.

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Braletra.Core.CustomControls;
 using Braletra.Core.DataStructs.Base;
-using Braletra.MelroVik.Forms;
 using Braletra.MelroVik.Helper;
 
 

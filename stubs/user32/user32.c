@@ -1,0 +1,61 @@
+/*
+ * Stand-in for user32.dll's GetDCEx, the one user32 function a job of the program calls
+ * (CustomBaseControl's Paint handler through Win32APICalls.GetDCEx, to draw a coloured border).
+ * Mono loads this file, built as libUser32.so beside the program, for DllImport("User32.dll").
+ *
+ * Under Mono on X11 a control's Handle is an X window, and Mono's Graphics.FromHdc hands the
+ * "hdc" to libgdiplus's GdipCreateFromHDC, which takes it for a GDI+ graphics and draws on that
+ * graphics' display and drawable. So the device context returned here is such a graphics.
+ */
+#include <X11/Xlib.h>
+
+typedef void GpGraphics;
+extern int GdipCreateFromXDrawable_linux(Drawable d, Display *dpy, GpGraphics **graphics);
+extern int GdipDeleteGraphics(GpGraphics *graphics);
+
+#define DCX_WINDOW 0x1
+#define CACHED_DCS 32
+
+static Display *display;
+static struct { Drawable drawable; GpGraphics *graphics; } dcs[CACHED_DCS];
+static int next_dc;
+
+void *GetDCEx(void *hWnd, void *hrgnClip, int flags)
+{
+    Drawable drawable = (Drawable)hWnd;
+    int i;
+
+    (void)hrgnClip;
+    if (!display) {
+        display = XOpenDisplay(NULL);
+        if (!display)
+            return NULL;
+        /* Drawing through this connection must reach the screen at once, not at its next request. */
+        XSynchronize(display, True);
+    }
+    if (flags & DCX_WINDOW) {
+        /* The window DC takes in the border. Mono's X11 driver keeps a control's border in the
+           parent ("whole") window of the client window that Handle names. */
+        Window root, parent, *children;
+        unsigned int count;
+        if (XQueryTree(display, drawable, &root, &parent, &children, &count)) {
+            if (children)
+                XFree(children);
+            if (parent != root)
+                drawable = parent;
+        }
+    }
+    /* Like Windows' DC cache: a window gets its DC again, and the oldest entry makes room. */
+    for (i = 0; i < CACHED_DCS; i++)
+        if (dcs[i].graphics && dcs[i].drawable == drawable)
+            return dcs[i].graphics;
+    if (dcs[next_dc].graphics)
+        GdipDeleteGraphics(dcs[next_dc].graphics);
+    dcs[next_dc].graphics = NULL;
+    if (GdipCreateFromXDrawable_linux(drawable, display, &dcs[next_dc].graphics) != 0)
+        return NULL;
+    dcs[next_dc].drawable = drawable;
+    i = next_dc;
+    next_dc = (next_dc + 1) % CACHED_DCS;
+    return dcs[i].graphics;
+}
