@@ -8,6 +8,8 @@
  * graphics' display and drawable. So the device context returned here is such a graphics.
  */
 #include <X11/Xlib.h>
+#include <pthread.h>
+#include <unistd.h>
 
 typedef void GpGraphics;
 extern int GdipCreateFromXDrawable_linux(Drawable d, Display *dpy, GpGraphics **graphics);
@@ -19,20 +21,39 @@ extern int GdipDeleteGraphics(GpGraphics *graphics);
 static Display *display;
 static struct { Drawable drawable; GpGraphics *graphics; } dcs[CACHED_DCS];
 static int next_dc;
+static volatile int calls;
+
+/* Mono paints a control's own border (WM_NCPAINT) after its first WM_PAINT, where Windows paints
+   it before. So what is drawn on this connection is sent once the painting has been quiet for a
+   while, and then lies over Mono's border as it does over Windows' border. */
+static void *flush_when_quiet(void *unused)
+{
+    int seen = -1;
+    (void)unused;
+    for (;;) {
+        usleep(200000);
+        if (calls == seen)
+            XFlush(display);
+        seen = calls;
+    }
+    return NULL;
+}
 
 void *GetDCEx(void *hWnd, void *hrgnClip, int flags)
 {
     Drawable drawable = (Drawable)hWnd;
+    pthread_t flusher;
     int i;
 
     (void)hrgnClip;
     if (!display) {
+        XInitThreads();
         display = XOpenDisplay(NULL);
         if (!display)
             return NULL;
-        /* Drawing through this connection must reach the screen at once, not at its next request. */
-        XSynchronize(display, True);
+        pthread_create(&flusher, NULL, flush_when_quiet, NULL);
     }
+    calls++;
     if (flags & DCX_WINDOW) {
         /* The window DC takes in the border. Mono's X11 driver keeps a control's border in the
            parent ("whole") window of the client window that Handle names. */

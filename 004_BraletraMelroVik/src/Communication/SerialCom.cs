@@ -7,7 +7,7 @@ using Softics.Core.Encoding;
 using Braletra.Core.Helper;
 using System.Threading;
 using System.IO.Ports;
-using Braletra.Core.Helper.EventArguments;
+using Delegates = Braletra.Core.Helper.Delegates;
 using Braletra.Core.DataStructs.Base;
 using Braletra.MelroVik.UserControls;
 
@@ -1100,6 +1100,7 @@ namespace Braletra.MelroVik.Communication
             // wait for the sound to finish.
             UnmanagedMemoryStream ums= Properties.Resources.ResourceManager.GetStream(disconnected ? "AmpDisconnect" : "AmpConnect") as UnmanagedMemoryStream;
             System.Media.SoundPlayer simpleSound = new System.Media.SoundPlayer(ums);
+            simpleSound.Load();
 
             simpleSound.Play();
             ums.Close();

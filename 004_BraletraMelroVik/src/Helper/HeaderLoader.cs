@@ -2,6 +2,8 @@ namespace Braletra.MelroVik.Helper
 {
     using Braletra.Core.DataStructs.Base;
     using Braletra.MelroVik.UserControls;
+    using static Braletra.MelroVik.UserControls.CrossoverSettings;
+    using static Braletra.MelroVik.UserControls.FrontRearSelection;
 
     /// <summary>
     /// holds the methods to load the strings for header depending on the current preset.

@@ -196,6 +196,49 @@ namespace Braletra.MelroVik.UserControls
             _eqExtention.Close();
         }
 
+        /// <summary>
+        /// Builds the ten bands, their Q labels and their parametric buttons in tPanel, one column
+        /// per band index.
+        /// </summary>
+        private void CreateChildControls()
+        {
+            Keys[] keys = new Keys[] { Keys.Tab, Keys.Shift | Keys.Tab };
+
+            for (uint i = 0; i < 10; i++)
+            {
+                SingleEQ eq = new SingleEQ(
+                    i,
+                    new OnMove2NextControl(this.OnMoveNext),
+                    new OnMove2NextArea(this.OnMove2NextArea),
+                    ControlPosition.UpperLeft,
+                    new OnEQChanged(this.DataHasChanged));
+                eq.SetFC(GetDefaultFC((int)i));
+                tPanel.Controls.Add(eq, (int)i, (int)TablePosition.EQ);
+                _EQ[i] = eq;
+
+                Label label = new Label();
+                label.Width = 27;
+                label.Height = 24;
+                label.Font = new System.Drawing.Font(label.Font.FontFamily, 6);
+                label.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+                tPanel.Controls.Add(label, (int)i, (int)TablePosition.Q);
+                _QLabel[i] = label;
+                // The band starts with the default Q, which the constructor's PopulateData stores.
+                SetQLabelText((int)i, DataSingleEQ.GetDefaultQ());
+
+                CustomIndexedButton button = new CustomIndexedButton((int)i, new ButtonClicked(this.ParaEQButton_Clicked));
+                button.Height = 27;
+                button.Width = 27;
+                button.AutoSize = false;
+                button.Text = "Par\nEQ";
+                button.Font = new System.Drawing.Font(button.Font.FontFamily, 6.75f);
+                tPanel.Controls.Add(button, (int)i, (int)TablePosition.ParaEQ);
+                button.Anchor = AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Top;
+                _ParaEQButtons[i] = button;
+                button.RegisterKeys(new OnProcessKey(this.HandleKeysFromControls), keys);
+            }
+        }
+
         private void DefineTabStopOrder()
         {
         }

@@ -278,9 +278,9 @@ namespace Braletra.MelroVik.UserControls
                 {
                     if (data.dQ != 0)
                     {
-                        // This is the inverse of the Q derivation in GetData, truncated to an
+                        // This is the inverse of the Q derivation in GetData, rounded to an
                         // integer: 500 Hz with Q 10.000 gives a bandwidth of 50.
-                        txtBW.Text = ((int)(data.iFrequence / data.dQ)).ToString();
+                        txtBW.Text = ((int)Math.Round(data.iFrequence / data.dQ)).ToString();
                     }
                 }
 

@@ -1,0 +1,169 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Windows.Forms;
+using Braletra.Core.CustomControls;
+using Braletra.Core.DataStructs.Base;
+using Braletra.Core.UserControls.Base;
+using Xunit;
+
+namespace Braletra.Tests
+{
+    /// <summary>
+    /// Job 11 (graphic EQ) rests on one band's slider, SingleEQ, and on the custom controls that
+    /// carry its keys and values.
+    /// </summary>
+    public class SingleEQTests
+    {
+        private static T Part<T>(Control owner, string name) where T : Control
+        {
+            return (T)owner.Controls.Find(name, true)[0];
+        }
+
+        private static float Gain(SingleEQ eq)
+        {
+            DataSingleEQ data = new DataSingleEQ();
+            eq.GetData(ref data);
+            return data.fGain;
+        }
+
+        [Fact]
+        public void GainMapsToTheSliderAroundZeroAt1200()
+        {
+            using (SingleEQ eq = new SingleEQ())
+            {
+                CustomVScrollBar slider = Part<CustomVScrollBar>(eq, "scrollBar");
+
+                foreach (int gain in new[] { 6, 0, -12 })
+                {
+                    eq.SetData(new DataSingleEQ { fGain = gain });
+                    Assert.Equal(1200 - gain * 100, slider.Value);
+                }
+
+                // A slider value between steps rounds to the nearest dB: 1280 is -0.8, so -1.
+                slider.Value = 1280;
+                Assert.Equal(-1f, Gain(eq));
+                Assert.Equal("-1", Part<Label>(eq, "lblValue").Text);
+            }
+        }
+
+        [Fact]
+        public void PlusRaisesTheGainAndTheSlidersUpLowersIt()
+        {
+            // ControlAll's "+" and Up send INCREASE; SingleEQ's own Up raises the slider value.
+            using (SingleEQ eq = new SingleEQ())
+            {
+                eq.SetData(new DataSingleEQ { fGain = 0 });
+                eq.ChangeValue(ValueSet.INCREASE);
+                Assert.Equal(1f, Gain(eq));
+                eq.ChangeValue(ValueSet.Up);
+                eq.ChangeValue(ValueSet.DECREASE);
+                Assert.Equal(-1f, Gain(eq));
+            }
+        }
+
+        [Fact]
+        public void FrequencyLabelShowsKiloHertzFrom10000()
+        {
+            using (SingleEQ eq = new SingleEQ())
+            {
+                Label label = Part<Label>(eq, "lblFC");
+                eq.SetFC(16000);
+                Assert.Equal("16k\nHz", label.Text);
+                eq.SetFC(12500);
+                Assert.Equal(string.Format("{0:0.0}k\nHz", 12.5), label.Text);
+                eq.SetFC(1000);
+                Assert.Equal("1000\nHz", label.Text);
+            }
+        }
+
+        /// <summary>
+        /// A key down as the message loop hands it on: first PreProcessMessage, then, unless that
+        /// used it up, the control's WndProc.
+        /// </summary>
+        private static void Press(Control control, Keys key)
+        {
+            Message m = Message.Create(control.Handle, 0x100 /* WM_KEYDOWN */, (IntPtr)(int)key, IntPtr.Zero);
+            if (!control.PreProcessMessage(ref m))
+            {
+                typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { m });
+            }
+        }
+
+        [Fact]
+        public void TabAndArrowsOnTheSliderMoveAsTheGraphicEQReadsThem()
+        {
+            var moves = new List<string>();
+            using (Form form = new Form())
+            {
+                SingleEQ eq = new SingleEQ(7,
+                    (d, i, p) => moves.Add("band " + d + " " + i + " " + p),
+                    (d, i, p) => moves.Add("area " + d + " " + i + " " + p),
+                    ControlPosition.Left, null);
+                form.Controls.Add(eq);
+                form.Show();
+                CustomVScrollBar slider = Part<CustomVScrollBar>(eq, "scrollBar");
+                slider.Value = 1200;
+                moves.Clear();
+
+                Press(slider, Keys.Tab);
+                Press(slider, Keys.Left);
+                Press(slider, Keys.Right);
+
+                // frmEQ reads Right as "on" (the middle control, the next band) and Left as back.
+                Assert.Equal(new[]
+                {
+                    "area " + Direction.Right + " 7 " + ControlPosition.Left,
+                    "band " + Direction.Left + " 7 " + ControlPosition.Left,
+                    "band " + Direction.Right + " 7 " + ControlPosition.Left
+                }, moves);
+                Assert.Equal(1200, slider.Value);
+            }
+        }
+
+        private static bool Takes(CustomFloatTextBox box, string text, char c)
+        {
+            box.Text = text;
+            box.SelectionStart = text.Length;
+            KeyPressEventArgs e = new KeyPressEventArgs(c);
+            typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { e });
+            return !e.Handled;
+        }
+
+        [Fact]
+        public void FloatBoxTakesDecimalsAndNumericBoxWholeNumbers()
+        {
+            string point = System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
+            using (CustomFloatTextBox q = new CustomFloatTextBox())
+            using (CustomNumericTextBox fc = new CustomNumericTextBox())
+            {
+                Assert.True(Takes(q, "", '-'));
+                Assert.True(Takes(q, "-1", point[0]));
+                Assert.True(Takes(q, "-1" + point, '5'));
+                Assert.True(Takes(q, "1", '\r'));
+                Assert.False(Takes(q, "1" + point + "5", point[0]));
+                Assert.False(Takes(q, "1", '-'));
+                Assert.False(Takes(q, "1", 'a'));
+
+                Assert.True(Takes(fc, "100", '0'));
+                Assert.False(Takes(fc, "100", point[0]));
+                Assert.False(Takes(fc, "", '-'));
+            }
+        }
+
+        [Fact]
+        public void IndexedButtonReportsItsIndexWhenClicked()
+        {
+            var clicked = new List<int>();
+            using (Form form = new Form())
+            {
+                CustomIndexedButton button = new CustomIndexedButton(12, clicked.Add);
+                form.Controls.Add(button);
+                form.Show();
+                button.PerformClick();
+                Assert.Equal(12, button.GetIndex());
+                Assert.Equal(new[] { 12 }, clicked);
+            }
+        }
+    }
+}
