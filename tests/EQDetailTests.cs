@@ -23,7 +23,7 @@ namespace Braletra.Tests
                 myCom.SetValue(null, new Braletra.MelroVik.Communication.SerialCom());
             Exception failure = null;
             EventHandler enterQ = null;
-            // Once the modal dialog is up and painted, Q is typed and Return pressed, then Back.
+            // Once the modal dialog is up, Q is typed and Return pressed, then the dialog is closed.
             enterQ = (sender, e) =>
             {
                 frmEQExtended dialog = Application.OpenForms.OfType<frmEQExtended>().FirstOrDefault(f => f.Visible);

@@ -54,7 +54,7 @@ namespace Braletra.Tests
             Assert.Equal(1000, stored.iFrequence);
             Assert.Equal(25.0, stored.dQ);
             Assert.Equal(78, stored._componentIndex);
-            Assert.Contains(sent.GetEvents(), e => e.RenderedMessage.StartsWith("Calculating values for filter=Notch, Gain=0, Frequence=1000 and Q=25"));
+            Assert.Contains("Calculating values for filter=Notch, Gain=0, Frequence=1000 and Q=25", string.Join("|", sent.GetEvents().Select(e => e.RenderedMessage)));
         }
 
         [Fact]

@@ -630,6 +630,15 @@ namespace Braletra.MelroVik
         case Core.DataStructs.Base.DataSingleBiQuad.FilterType.FT_PEAK:
           retValue = BiQuadCalculator.FilterType.Peak;
           break;
+        case Core.DataStructs.Base.DataSingleBiQuad.FilterType.Notch:
+          retValue = BiQuadCalculator.FilterType.Notch;
+          break;
+        case Core.DataStructs.Base.DataSingleBiQuad.FilterType.LowShelf:
+          retValue = BiQuadCalculator.FilterType.Lowshelf;
+          break;
+        case Core.DataStructs.Base.DataSingleBiQuad.FilterType.HighShelf:
+          retValue = BiQuadCalculator.FilterType.Highshelf;
+          break;
         case Core.DataStructs.Base.DataSingleBiQuad.FilterType.FT_DIRECT:
           retValue = BiQuadCalculator.FilterType.FT_UNDEFINED;
           break;

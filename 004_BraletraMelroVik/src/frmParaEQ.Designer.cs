@@ -43,56 +43,48 @@ namespace Braletra.MelroVik
             // 
             this.singleParaEQ1.Location = new System.Drawing.Point(12, 12);
             this.singleParaEQ1.Name = "singleParaEQ1";
-            this.singleParaEQ1.Size = new System.Drawing.Size(462, 57);
             this.singleParaEQ1.TabIndex = 0;
             // 
             // singleParaEQ2
             // 
             this.singleParaEQ2.Location = new System.Drawing.Point(12, 69);
             this.singleParaEQ2.Name = "singleParaEQ2";
-            this.singleParaEQ2.Size = new System.Drawing.Size(462, 57);
             this.singleParaEQ2.TabIndex = 1;
             // 
             // singleParaEQ3
             // 
             this.singleParaEQ3.Location = new System.Drawing.Point(12, 126);
             this.singleParaEQ3.Name = "singleParaEQ3";
-            this.singleParaEQ3.Size = new System.Drawing.Size(462, 57);
             this.singleParaEQ3.TabIndex = 2;
             // 
             // singleParaEQ4
             // 
             this.singleParaEQ4.Location = new System.Drawing.Point(12, 183);
             this.singleParaEQ4.Name = "singleParaEQ4";
-            this.singleParaEQ4.Size = new System.Drawing.Size(462, 57);
             this.singleParaEQ4.TabIndex = 3;
             // 
             // singleParaEQ5
             // 
             this.singleParaEQ5.Location = new System.Drawing.Point(12, 240);
             this.singleParaEQ5.Name = "singleParaEQ5";
-            this.singleParaEQ5.Size = new System.Drawing.Size(462, 57);
             this.singleParaEQ5.TabIndex = 4;
             // 
             // singleParaEQ6
             // 
             this.singleParaEQ6.Location = new System.Drawing.Point(12, 297);
             this.singleParaEQ6.Name = "singleParaEQ6";
-            this.singleParaEQ6.Size = new System.Drawing.Size(462, 57);
             this.singleParaEQ6.TabIndex = 5;
             // 
             // singleParaEQ7
             // 
             this.singleParaEQ7.Location = new System.Drawing.Point(12, 354);
             this.singleParaEQ7.Name = "singleParaEQ7";
-            this.singleParaEQ7.Size = new System.Drawing.Size(462, 57);
             this.singleParaEQ7.TabIndex = 6;
             // 
             // singleParaEQ8
             // 
             this.singleParaEQ8.Location = new System.Drawing.Point(12, 411);
             this.singleParaEQ8.Name = "singleParaEQ8";
-            this.singleParaEQ8.Size = new System.Drawing.Size(462, 57);
             this.singleParaEQ8.TabIndex = 7;
             // 
             // btnBack

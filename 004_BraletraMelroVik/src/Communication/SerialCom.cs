@@ -1291,10 +1291,10 @@ namespace Braletra.MelroVik.Communication
                     DataSingleBiQuad filterData = new DataSingleBiQuad();
                     Program.LogComm.DebugFormat("Received data after read request! Details below\r\n\t\t\t\t\t\tComponent Number: {0}\r\n\t\t\t\t\t\tStatus Byte: {1}\r\n\t\t\t\t\t\tData: {2}", componentNumber.ToString(), DumpStatusByte2String(_revBytes[2]), DumpBytes2String(rawData));
 
-                    // Components 9..140 and 151..164 are converted from raw bytes. For any other
+                    // Components 9..164 are converted from raw bytes. For any other
                     // number a warning is logged and a default DataSingleBiQuad is used for the
                     // assignments below.
-                    if ((componentNumber < 9 || componentNumber > 140) && (componentNumber < 151 || componentNumber > 164))
+                    if (componentNumber < 9 || componentNumber > 164)
                     {
                         Program.Log.WarnFormat("Unsupported component number {0} received!", componentNumber.ToString());
                     }

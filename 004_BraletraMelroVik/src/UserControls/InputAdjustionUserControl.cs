@@ -233,7 +233,8 @@ namespace Braletra.MelroVik.UserControls
                 button.Text = "Par\nEQ";
                 button.Font = new System.Drawing.Font(button.Font.FontFamily, 6.75f);
                 tPanel.Controls.Add(button, (int)i, (int)TablePosition.ParaEQ);
-                button.Anchor = AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Top;
+                // Not to the right: the last column takes the panel's spare width.
+                button.Anchor = AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Top;
                 _ParaEQButtons[i] = button;
                 button.RegisterKeys(new OnProcessKey(this.HandleKeysFromControls), keys);
             }
