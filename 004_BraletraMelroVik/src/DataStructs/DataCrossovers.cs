@@ -17,6 +17,7 @@ namespace Braletra.MelroVik.DataStructs
             for (int i = 0; i < crossoverList.Length; i++)
             {
                 crossoverList[i] = new DataSingleBiQuad();
+                crossoverList[i]._componentIndex = 9 + 2 * i;
             }
         }
     }

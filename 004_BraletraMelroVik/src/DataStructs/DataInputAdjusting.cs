@@ -5,8 +5,8 @@ using Braletra.MelroVik.UserControls;
 namespace Braletra.MelroVik.DataStructs
 {
     /// <summary>
-    /// The ten input adjustment bands of the summing presets; band i goes to the amplifier as
-    /// component 141 + i.
+    /// The ten input adjustment bands of the summing presets, peaking filters; band i goes to the
+    /// amplifier as component 141 + i.
     /// </summary>
     public class DataInputAdjusting
     {
@@ -19,6 +19,8 @@ namespace Braletra.MelroVik.DataStructs
             {
                 _eqSettings[i] = new DataSingleEQ();
                 _eqSettings[i]._componentIndex = 141 + i;
+                _eqSettings[i].enabled = true;
+                _eqSettings[i].filterType = DataSingleBiQuad.FilterType.FT_PEAK;
                 _eqSettings[i].iFrequence = InputAdjustion.GetDefaultFC(i);
             }
         }

@@ -33,7 +33,8 @@ namespace Braletra.MelroVik.UserControls
         {
             this.InitializeComponent();
 
-            // A new editor shows a new crossover, so it writes nothing else back until SetData.
+            // A new editor shows a new crossover: CrossoverSettings stores its editors before any
+            // SetData, and this leaves the stored defaults as they are.
             this.SetData(new DataSingleBiQuad());
 
             // Return runs the same validation as leaving a box.
