@@ -26,10 +26,11 @@ namespace Braletra.Tests
 {
     /// <summary>
     /// The program as Program.Main joins it, against the amplifier stand-in (stubs/start-amp.sh) on
-    /// /dev/ttyUSB9, which starts on preset 2: the main window runs on a UI thread of its own and the
-    /// port search on another. The program's dialogs are answered as a user would: the sync question
-    /// by clicking the button named next in Answers (Offline after the first connect, which also ends
-    /// the search), every message box with Yes/OK. Seen keeps what was shown, in order.
+    /// a /dev/ttyUSB device of this process, starting on preset 2: the main window runs on a UI
+    /// thread of its own and the port search on another. The program's dialogs are answered as a
+    /// user would: the sync question by clicking the button named next in Answers (Offline after the
+    /// first connect, which also ends the search), every message box with Yes/OK. Seen keeps what
+    /// was shown, in order.
     /// </summary>
     public sealed class AmplifierFixture : IDisposable
     {
@@ -44,6 +45,11 @@ namespace Braletra.Tests
 
         public AmplifierFixture()
         {
+            // The program's state as a new process has it: no callbacks of other tests' windows,
+            // no stop request, no Offline choice, no amplifier yet.
+            foreach (string field in new[] { "_OnStatusChanged", "_OnPresetChanged", "disableDSPsearch", "_isInitialized" })
+                typeof(SerialCom).GetField(field, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, field.StartsWith("_On") ? null : (object)false);
+            Program._stopThread = false;
             File.WriteAllText(StateFile, "preset 1\n");
             // One test run at a time has an amplifier: the lock is held until the stand-in ends.
             _standIn = Start("sh", string.Format("-c \"exec 9>/tmp/amp-tests.lock; flock 9; exec '{0}/stubs/start-amp.sh' {1} {2} 2>{2}.log\"", Root(), Device, StateFile), Device);
@@ -78,6 +84,7 @@ namespace Braletra.Tests
             Stop(_standIn);
             typeof(SerialCom).GetField("_isInitialized", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
             File.Delete(StateFile);
+            File.Delete(StateFile + ".log");
         }
 
         private void AnswerDialogs()
@@ -170,7 +177,7 @@ namespace Braletra.Tests
     }
 
     /// <summary>
-    /// Jobs 2 to 6, 11, 14 to 16 and 19 against the amplifier stand-in (issue 7).
+    /// Jobs 2, 3, 4, 6, 11 and 14 to 16 against the amplifier stand-in (issue 7).
     /// </summary>
     public class AmplifierTests : IClassFixture<AmplifierFixture>
     {
@@ -196,7 +203,7 @@ namespace Braletra.Tests
         {
             for (int p = 0; p < 2; p++)
             {
-                DataSettingsOverview settings = Program._dataSettingsOverview[p];
+                DataSettingsOverview settings = Program._dataSettingsOverview[p] = new DataSettingsOverview();
                 settings.timeDelay.frontLeft = 100 + p;
                 settings.timeDelay.rearRight = 400 + p;
                 settings.gainLevel.rearLeft = 30 + p;

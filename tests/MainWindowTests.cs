@@ -15,8 +15,16 @@ namespace Braletra.Tests
     /// <summary>
     /// Jobs 1, 6, 7, 8 and 9: the main window as Program starts it, offline.
     /// </summary>
-    public class MainWindowTests
+    public class MainWindowTests : System.IDisposable
     {
+        private frmMain _form;
+
+        // Closing, as the user does, takes the window's handlers off SerialCom again.
+        public void Dispose()
+        {
+            _form?.Close();
+        }
+
         private static object Private(object target, string name)
         {
             return target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
@@ -27,11 +35,11 @@ namespace Braletra.Tests
             return target.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, args);
         }
 
-        private static frmMain Start(ref int splashClosed)
+        private frmMain Start(ref int splashClosed)
         {
             Program._dataSettingsOverview = new DataSettingsOverview[] { new DataSettingsOverview(), new DataSettingsOverview() };
             int[] closed = { 0 };
-            frmMain form = new frmMain(delegate (int code) { closed[0]++; });
+            frmMain form = _form = new frmMain(delegate (int code) { closed[0]++; });
             Program._mainForm = form;
             form.Show();
             splashClosed = closed[0];
@@ -42,7 +50,7 @@ namespace Braletra.Tests
         public void StartShowsTheStartPageAndTheStatusBarAndClosesTheSplash()
         {
             int splashClosed = 0;
-            using (frmMain form = Start(ref splashClosed))
+            frmMain form = Start(ref splashClosed);
             {
                 Assert.Equal(1, splashClosed);
                 Assert.Equal(CustomUserControls.StartControl, Private(form, "_currentControl"));
@@ -55,7 +63,7 @@ namespace Braletra.Tests
         public void PresetButtonOfflineHighlightsItAndOpensTheOverviewForThatPreset()
         {
             int splashClosed = 0;
-            using (frmMain form = Start(ref splashClosed))
+            frmMain form = Start(ref splashClosed);
             {
                 Call(form, "btnNIPresent2_Click", form, System.EventArgs.Empty);
 
@@ -69,7 +77,7 @@ namespace Braletra.Tests
         public void OverviewOpensEachPageAndBackReturns()
         {
             int splashClosed = 0;
-            using (frmMain form = Start(ref splashClosed))
+            frmMain form = Start(ref splashClosed);
             {
                 // The summing question was answered before: the normal-input group is locked.
                 ((GroupBox)Private(form, "grpBoxNormalInput")).Enabled = false;
@@ -94,7 +102,7 @@ namespace Braletra.Tests
         public void CopyPresetCopiesEverySettingIntoItsOwnObjects()
         {
             int splashClosed = 0;
-            using (frmMain form = Start(ref splashClosed))
+            frmMain form = Start(ref splashClosed);
             {
                 DataSettingsOverview source = Program._dataSettingsOverview[0];
                 source.timeDelay.rearRight = 123;

@@ -1306,8 +1306,9 @@ namespace Braletra.MelroVik.Communication
                         filterData._componentIndex = componentNumber;
                     }
 
-                    // For peaking EQ filters the stored Q is 1000 times the calculated value.
-                    if (filterData.filterType == DataSingleBiQuad.FilterType.PeakingEQ)
+                    // For peaking expert filters the stored Q is 1000 times the calculated value
+                    // (SendExpertFilters sends it divided by 1000); input filters 141..150 keep it.
+                    if (filterData.filterType == DataSingleBiQuad.FilterType.PeakingEQ && (componentNumber < 141 || componentNumber > 150))
                         filterData.dQ *= 1000d;
 
                     if (componentNumber >= 9 && componentNumber <= 16)
