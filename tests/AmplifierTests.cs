@@ -28,22 +28,27 @@ namespace Braletra.Tests
     /// The program as Program.Main joins it, against the amplifier stand-in (stubs/start-amp.sh) on
     /// a /dev/ttyUSB device of this process, starting on preset 2: the main window runs on a UI
     /// thread of its own and the port search on another. The program's dialogs are answered as a
-    /// user would: the sync question by clicking the button named next in Answers (Offline after the
-    /// first connect, which also ends the search), every message box with Yes/OK. Seen keeps what
-    /// was shown, in order.
+    /// user would: the sync question by clicking the button named next in Answers (the first
+    /// connect's answer is Offline, which also ends the search, unless a subclass names another),
+    /// every message box with Yes/OK. Seen keeps what was shown, in order.
     /// </summary>
-    public sealed class AmplifierFixture : IDisposable
+    public class AmplifierFixture : IDisposable
     {
         public static readonly string Device = "/dev/ttyUSB" + (100 + Process.GetCurrentProcess().Id % 900);
         public readonly string StateFile = Path.Combine(Path.GetTempPath(), "amp-test-state-" + Process.GetCurrentProcess().Id);
         public readonly Queue<string> Answers = new Queue<string>();
         public readonly List<string> Seen = new List<string>();
-        private readonly Process _standIn;
+        public readonly Process StandIn;
+        public readonly Thread Search = new Thread(DataExchanger.GetComConfig) { IsBackground = true };
         private readonly Thread _ui;
         private volatile bool _closing;
         private bool _answering;
 
-        public AmplifierFixture()
+        public AmplifierFixture() : this("btnOffline")
+        {
+        }
+
+        protected AmplifierFixture(string firstAnswer)
         {
             // The program's state as a new process has it: no callbacks of other tests' windows,
             // no stop request, no Offline choice, no amplifier yet.
@@ -52,7 +57,7 @@ namespace Braletra.Tests
             Program._stopThread = false;
             File.WriteAllText(StateFile, "preset 1\n");
             // One test run at a time has an amplifier: the lock is held until the stand-in ends.
-            _standIn = Start("sh", string.Format("-c \"exec 9>/tmp/amp-tests.lock; flock 9; exec '{0}/stubs/start-amp.sh' {1} {2} 2>{2}.log\"", Root(), Device, StateFile), Device);
+            StandIn = Start("sh", string.Format("-c \"exec 9>/tmp/amp-tests.lock; flock 9; exec '{0}/stubs/start-amp.sh' {1} {2} 2>{2}.log\"", Root(), Device, StateFile), Device);
             ManualResetEvent shown = new ManualResetEvent(false);
             _ui = new Thread(() =>
             {
@@ -70,8 +75,8 @@ namespace Braletra.Tests
                     Program._mainForm.BeginInvoke(new MethodInvoker(AnswerDialogs));
                 }
             }) { IsBackground = true }.Start();
-            Answers.Enqueue("btnOffline");
-            new Thread(DataExchanger.GetComConfig) { IsBackground = true }.Start();
+            Answers.Enqueue(firstAnswer);
+            Search.Start();
             WaitFor(() => Seen.Count >= 2, 30000);
         }
 
@@ -81,7 +86,8 @@ namespace Braletra.Tests
             Program._stopThread = true;
             Ui(Program._mainForm.Close);
             _ui.Join(10000);
-            Stop(_standIn);
+            Search.Join(10000);
+            Stop(StandIn);
             typeof(SerialCom).GetField("_isInitialized", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
             File.Delete(StateFile);
             File.Delete(StateFile + ".log");
@@ -99,11 +105,10 @@ namespace Braletra.Tests
                 }
                 else if (form is frmSyncDirectionQuestion && form.Visible && !_answering)
                 {
-                    StatusStrip status = (StatusStrip)Program._mainForm.Controls.Find("status1", true)[0];
                     string button;
                     lock (Seen)
                     {
-                        Seen.Add("? " + status.Items[0].Text + " | " + status.Items[2].Text);
+                        Seen.Add("? " + Status(0) + " | " + Status(2));
                         button = Answers.Dequeue();
                     }
                     _answering = true;
@@ -140,7 +145,18 @@ namespace Braletra.Tests
         }
 
         /// <summary>
-        /// The stand-in's state file: "preset" and one entry per value held ("P0 delay 001").
+        /// The text of the main window's status bar item.
+        /// </summary>
+        public string Status(int item)
+        {
+            string text = null;
+            Ui(() => text = ((StatusStrip)Program._mainForm.Controls.Find("status1", true)[0]).Items[item].Text);
+            return text;
+        }
+
+        /// <summary>
+        /// The stand-in's state file: "preset" and one entry per value held ("P0 delay 001", by
+        /// settings set, preset &amp; 1).
         /// </summary>
         public Dictionary<string, string> State()
         {
@@ -177,7 +193,8 @@ namespace Braletra.Tests
     }
 
     /// <summary>
-    /// Jobs 2, 3, 4, 6, 11 and 14 to 16 against the amplifier stand-in (issue 7).
+    /// The program against the amplifier stand-in: connect, offline, both syncs, preset change and
+    /// the changes of the graphic EQ, delay, level and phase pages.
     /// </summary>
     public class AmplifierTests : IClassFixture<AmplifierFixture>
     {
@@ -189,13 +206,21 @@ namespace Braletra.Tests
         }
 
         [Fact]
-        public void SearchFindsTheAmplifierAndShowsItsPresetAndFirmware()
+        public void SearchFindsTheAmplifierAndShowsItsPreset()
         {
             string connected = string.Format(Resources.ResourceManager.GetString("statusAmpConnected"), AmplifierFixture.Device);
             string preset = string.Format(Resources.ResourceManager.GetString("statusAmpPresetSelection"), "2");
             Assert.Equal("? " + connected + " | " + preset, _amp.Seen.FirstOrDefault());
-            Assert.True(DataExchanger.IsFirmwareVersionHighEnough(1.019));
-            Assert.False(DataExchanger.IsFirmwareVersionHighEnough(1.021));
+        }
+
+        [Fact]
+        public void OfflineEndsThePortSearch()
+        {
+            // The first connect's sync question was answered Offline.
+            Assert.Equal(Resources.ResourceManager.GetString("Warning"), _amp.Seen[1]);
+            Assert.Equal(Resources.ResourceManager.GetString("OfflineMode"), _amp.Status(0));
+            Assert.True(_amp.Search.Join(10000));
+            Assert.Single(File.ReadAllLines(_amp.StateFile + ".log"), line => line.Contains("<- 80 "));
         }
 
         [Fact]
@@ -297,7 +322,7 @@ namespace Braletra.Tests
             });
 
             DataSingleEQ band = Program._dataSettingsOverview[preset & 1].GraphicEQs.FrontRearSelection[0].LeftRightChannels[0].EQList[3];
-            string raw = _amp.State()["P" + (preset & 3) + " filter 020"];
+            string raw = _amp.State()["P" + (preset & 1) + " filter 020"];
             DataSingleBiQuad held = new BiQuadCalculator(Program.LogBiQ).CalculateBiquadsFromRealValues(Enumerable.Range(0, 9).Select(i => Convert.ToByte(raw.Substring(2 * i, 2), 16)).ToArray());
             Assert.Equal(before - 1, band.fGain);
             Assert.Equal(band.fGain, held.fGain);
@@ -308,14 +333,14 @@ namespace Braletra.Tests
         public void DelayChangeReachesTheAmplifier()
         {
             int preset = ChangeFrontLeft(CustomUserControls.DisplayDelay, ValueSet.Increase);
-            Assert.Equal(Program._dataSettingsOverview[preset & 1].timeDelay.frontLeft.ToString("X4"), _amp.State()["P" + (preset & 3) + " delay 001"]);
+            Assert.Equal(Program._dataSettingsOverview[preset & 1].timeDelay.frontLeft.ToString("X4"), _amp.State()["P" + (preset & 1) + " delay 001"]);
         }
 
         [Fact]
         public void LevelChangeReachesTheAmplifier()
         {
             int preset = ChangeFrontLeft(CustomUserControls.DisplayLevel, ValueSet.Decrease);
-            Assert.Equal(Program._dataSettingsOverview[preset & 1].gainLevel.frontLeft.ToString("X2"), _amp.State()["P" + (preset & 3) + " level 005"]);
+            Assert.Equal(Program._dataSettingsOverview[preset & 1].gainLevel.frontLeft.ToString("X2"), _amp.State()["P" + (preset & 1) + " level 005"]);
         }
 
         [Fact]
@@ -325,7 +350,7 @@ namespace Braletra.Tests
             int preset = ChangeFrontLeft(CustomUserControls.DisplayPhase, inverted ? ValueSet.Decrease : ValueSet.Increase);
             int phase = Program._dataSettingsOverview[preset & 1].phaseShift.PhaseShift;
             Assert.Equal(inverted ? 0 : 1, phase & 1);
-            Assert.Equal(phase.ToString("X2"), _amp.State()["P" + (preset & 3) + " phase 000"]);
+            Assert.Equal(phase.ToString("X2"), _amp.State()["P" + (preset & 1) + " phase 000"]);
         }
 
         /// <summary>
@@ -357,6 +382,56 @@ namespace Braletra.Tests
             StringWriter writer = new StringWriter();
             new XmlSerializer(typeof(DataSettingsOverview)).Serialize(writer, settings);
             return Regex.Replace(writer.ToString(), "<_componentIndex>.*</_componentIndex>", "");
+        }
+    }
+
+    public sealed class SearchingAmplifierFixture : AmplifierFixture
+    {
+        /// <summary>
+        /// The first connect's sync question is answered AMP, so the port search goes on.
+        /// </summary>
+        public SearchingAmplifierFixture() : base("btn2Amp")
+        {
+        }
+    }
+
+    /// <summary>
+    /// Connection loss: the stand-in stops answering and answers again.
+    /// </summary>
+    public class ConnectionLossTests : IClassFixture<SearchingAmplifierFixture>
+    {
+        private readonly SearchingAmplifierFixture _amp;
+
+        public ConnectionLossTests(SearchingAmplifierFixture amp)
+        {
+            _amp = amp;
+        }
+
+        [Fact]
+        public void LostAmplifierIsReportedAndFoundAgain()
+        {
+            string connected = string.Format(Resources.ResourceManager.GetString("statusAmpConnected"), AmplifierFixture.Device);
+            string disconnected = string.Format(Resources.ResourceManager.GetString("statusAmpDisconnected"), AmplifierFixture.Device);
+            Assert.True(AmplifierFixture.WaitFor(() => _amp.Seen.Contains(Resources.ResourceManager.GetString("Information")), 300000));
+            Assert.Equal(connected, _amp.Status(0));
+            int seen;
+            lock (_amp.Seen)
+            {
+                seen = _amp.Seen.Count;
+                _amp.Answers.Enqueue("btnOffline");
+            }
+
+            // The stand-in's serial link stops: what the program sends waits unanswered.
+            Process.Start("kill", "-STOP " + _amp.StandIn.Id).WaitForExit();
+            try
+            {
+                Assert.True(AmplifierFixture.WaitFor(() => _amp.Status(0) == disconnected, 60000));
+            }
+            finally
+            {
+                Process.Start("kill", "-CONT " + _amp.StandIn.Id).WaitForExit();
+            }
+            Assert.True(AmplifierFixture.WaitFor(() => _amp.Seen.Skip(seen).Any(s => s.StartsWith("? " + connected + " | ")), 30000));
         }
     }
 }

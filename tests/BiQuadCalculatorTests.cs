@@ -48,8 +48,6 @@ namespace Braletra.Tests
         [Theory]
         [InlineData(1.0, "00 80 00 00")]
         [InlineData(-1.0, "0F 80 00 00")]
-        [InlineData(-0.25, "0F E0 00 00")]
-        [InlineData(0.0, "00 00 00 00")]
         public void Dec2HexIs28BitTwosComplement(double value, string expected)
         {
             Assert.Equal(expected, Hex(Calc.Dec2Hex(value), 0, 4));

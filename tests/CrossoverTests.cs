@@ -15,7 +15,7 @@ using Xunit;
 namespace Braletra.Tests
 {
     /// <summary>
-    /// Job 10: the crossover screen, CrossoverSettings with its four SingleCrossover, and the two
+    /// The crossover screen, CrossoverSettings with its four SingleCrossover, and the two
     /// stages that DataExchanger.SendCrossovers works out for each crossover. Without an amplifier
     /// the program logs each stage as it calculates it and each frame as it tries to send it.
     /// </summary>

@@ -10,7 +10,7 @@ using Xunit;
 namespace Braletra.Tests
 {
     /// <summary>
-    /// Job 12: the band detail dialog, frmEQExtended, opened from a band's "Par EQ" button of frmEQ.
+    /// The band detail dialog, frmEQExtended, opened from a band's "Par EQ" button of frmEQ.
     /// </summary>
     public class EQDetailTests
     {

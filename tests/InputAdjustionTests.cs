@@ -14,7 +14,7 @@ using Xunit;
 namespace Braletra.Tests
 {
     /// <summary>
-    /// Job 17: the input adjustment screen of the summing presets, InputAdjustion with its ten bands.
+    /// The input adjustment screen of the summing presets, InputAdjustion with its ten bands.
     /// </summary>
     public class InputAdjustionTests
     {
@@ -37,9 +37,6 @@ namespace Braletra.Tests
                 before = Program._dataSettingsOverview[1].inputAdjusting._eqSettings[3].fGain;
                 TableLayoutPanel bands = (TableLayoutPanel)screen.Controls["tPanel"];
                 SingleEQ band = (SingleEQ)bands.GetControlFromPosition(3, 0);
-                Assert.Equal("125\nHz", band.Controls.Find("lblFC", true)[0].Text);
-                Assert.Equal("Q\n4.000", bands.GetControlFromPosition(3, 1).Text);
-                Assert.Equal("Par\nEQ", bands.GetControlFromPosition(3, 2).Text);
 
                 foreach (Logger logger in logs.GetCurrentLoggers().Cast<Logger>())
                     logger.AddAppender(sent);

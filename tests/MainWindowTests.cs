@@ -13,7 +13,7 @@ using Xunit;
 namespace Braletra.Tests
 {
     /// <summary>
-    /// Jobs 1, 6, 7, 8 and 9: the main window as Program starts it, offline.
+    /// The main window as Program starts it, offline: start, preset choice, overview, copy, files.
     /// </summary>
     public class MainWindowTests : System.IDisposable
     {
@@ -79,10 +79,14 @@ namespace Braletra.Tests
             int splashClosed = 0;
             frmMain form = Start(ref splashClosed);
             {
+                // A normal preset's overview hides input adjusting; the summing one shows it again.
+                Call(form, "btnNIPresent1_Click", form, System.EventArgs.Empty);
+                Call(form, "HandleGoBackEvent");
                 // The summing question was answered before: the normal-input group is locked.
                 ((GroupBox)Private(form, "grpBoxNormalInput")).Enabled = false;
                 Call(form, "btnSIPresent1_Click", form, System.EventArgs.Empty);
                 CustomUserControl overview = form.GetSpecificUserControl(CustomUserControls.SettingsOverviewControl);
+                Assert.True(((Control)Private(overview, "btnInputAdjusting")).Visible);
                 string[] buttons = { "btnCrossover_Click", "btnGraphicEQ_Click", "btnTimeDelay_Click", "btnLevel_Click", "btnPhaseShift_Click", "btnInputAdjusting_Click" };
                 CustomUserControls[] pages = { CustomUserControls.CrossoverSettings, CustomUserControls.FrontRearSelectionGraphicEQ, CustomUserControls.DisplayDelay, CustomUserControls.DisplayLevel, CustomUserControls.DisplayPhase, CustomUserControls.InputAdjustion };
                 for (int i = 0; i < buttons.Length; i++)

@@ -11,7 +11,7 @@ using Xunit;
 namespace Braletra.Tests
 {
     /// <summary>
-    /// Job 13: the parametric EQ (expert filters) dialog, frmParaEQ with its eight SingleParaEQ.
+    /// The parametric EQ (expert filters) dialog, frmParaEQ with its eight SingleParaEQ.
     /// </summary>
     public class ParaEQTests
     {

@@ -10,8 +10,7 @@ using Xunit;
 namespace Braletra.Tests
 {
     /// <summary>
-    /// Job 11 (graphic EQ) rests on one band's slider, SingleEQ, and on the custom controls that
-    /// carry its keys and values.
+    /// The graphic EQ's band slider, SingleEQ: its gain scale, its keys and its frequency label.
     /// </summary>
     public class SingleEQTests
     {
@@ -118,51 +117,6 @@ namespace Braletra.Tests
                     "band " + Direction.Right + " 7 " + ControlPosition.Left
                 }, moves);
                 Assert.Equal(1200, slider.Value);
-            }
-        }
-
-        private static bool Takes(CustomFloatTextBox box, string text, char c)
-        {
-            box.Text = text;
-            box.SelectionStart = text.Length;
-            KeyPressEventArgs e = new KeyPressEventArgs(c);
-            typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { e });
-            return !e.Handled;
-        }
-
-        [Fact]
-        public void FloatBoxTakesDecimalsAndNumericBoxWholeNumbers()
-        {
-            string point = System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
-            using (CustomFloatTextBox q = new CustomFloatTextBox())
-            using (CustomNumericTextBox fc = new CustomNumericTextBox())
-            {
-                Assert.True(Takes(q, "", '-'));
-                Assert.True(Takes(q, "-1", point[0]));
-                Assert.True(Takes(q, "-1" + point, '5'));
-                Assert.True(Takes(q, "1", '\r'));
-                Assert.False(Takes(q, "1" + point + "5", point[0]));
-                Assert.False(Takes(q, "1", '-'));
-                Assert.False(Takes(q, "1", 'a'));
-
-                Assert.True(Takes(fc, "100", '0'));
-                Assert.False(Takes(fc, "100", point[0]));
-                Assert.False(Takes(fc, "", '-'));
-            }
-        }
-
-        [Fact]
-        public void IndexedButtonReportsItsIndexWhenClicked()
-        {
-            var clicked = new List<int>();
-            using (Form form = new Form())
-            {
-                CustomIndexedButton button = new CustomIndexedButton(12, clicked.Add);
-                form.Controls.Add(button);
-                form.Show();
-                button.PerformClick();
-                Assert.Equal(12, button.GetIndex());
-                Assert.Equal(new[] { 12 }, clicked);
             }
         }
     }

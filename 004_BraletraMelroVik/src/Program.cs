@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Security;
 using System.Threading;
 using System.Windows.Forms;
 using Braletra.Core.Helper;
@@ -46,9 +47,16 @@ namespace Braletra.MelroVik
                 SerialCom.RequestDisableComPortSearch();
 
             // The registry key is the installer's; a first start without one records the log folder
-            // there, so that Alt+L finds it.
-            if (Registry.GetValue(RegistryKey, "LogFilePath", null) == null)
-                Registry.SetValue(RegistryKey, "LogFilePath", LogFolder);
+            // there, so that Alt+L finds it. A user who may not write the key starts without it.
+            try
+            {
+                if (Registry.GetValue(RegistryKey, "LogFilePath", null) == null)
+                    Registry.SetValue(RegistryKey, "LogFilePath", LogFolder);
+            }
+            catch (Exception ex) when (ex is SecurityException || ex is UnauthorizedAccessException)
+            {
+                Log.Info("The log folder could not be recorded in the registry.");
+            }
 
             Log.Info("Starting the application...");
             Application.EnableVisualStyles();

@@ -578,7 +578,7 @@ namespace Braletra.MelroVik
     /// btnCopyto1S.
     /// </summary>
     private void btnCopyto1_Click(object sender, EventArgs e) {
-      string sCopyto1 = Resources.ResourceManager.GetString("QuestionCopyto1");
+      string sCopyto1 = Resources.ResourceManager.GetString("QuestionCopyto2");
       string sQuestion = Resources.ResourceManager.GetString("Question");
       if (MessageBox.Show(this, sCopyto1, sQuestion, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes) {
         if (CopyData(1, 0)) {
@@ -592,7 +592,7 @@ namespace Braletra.MelroVik
     /// btnCopyto2S.
     /// </summary>
     private void btnCopyto2_Click(object sender, EventArgs e) {
-      string sCopyto2 = Resources.ResourceManager.GetString("QuestionCopyto2");
+      string sCopyto2 = Resources.ResourceManager.GetString("QuestionCopyto1");
       string sQuestion = Resources.ResourceManager.GetString("Question");
       if (MessageBox.Show(this, sCopyto2, sQuestion, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes) {
         if (CopyData(0, 1)) {

@@ -26,7 +26,6 @@ namespace Softics.Core
         }
 
         private Line _line;
-        private Stream _baseStream;
 
         public event SerialDataReceivedEventHandler DataReceived;
 
@@ -40,13 +39,16 @@ namespace Softics.Core
 
         public bool IsOpen { get { return _line != null; } }
 
+        /// <summary>
+        /// SerialCom only hands it to GC.ReRegisterForFinalize and GC.SuppressFinalize.
+        /// </summary>
         public Stream BaseStream
         {
             get
             {
                 if (!IsOpen)
                     throw new InvalidOperationException("The port is closed.");
-                return _baseStream ?? (_baseStream = new PortStream(this));
+                return Stream.Null;
             }
         }
 
@@ -109,7 +111,6 @@ namespace Softics.Core
             if (_line != null)
                 _line.Closing = true;
             _line = null;
-            _baseStream = null;
         }
 
         public int Read(byte[] buffer, int offset, int count)
@@ -207,22 +208,6 @@ namespace Softics.Core
             while (!line.Closing)
                 Thread.Sleep(50);
             close(line.Fd);
-        }
-
-        private class PortStream : Stream
-        {
-            private readonly SerialPortEx _port;
-            public PortStream(SerialPortEx port) { _port = port; }
-            public override bool CanRead { get { return true; } }
-            public override bool CanSeek { get { return false; } }
-            public override bool CanWrite { get { return true; } }
-            public override long Length { get { throw new NotSupportedException(); } }
-            public override long Position { get { throw new NotSupportedException(); } set { throw new NotSupportedException(); } }
-            public override void Flush() { }
-            public override int Read(byte[] buffer, int offset, int count) { return _port.Read(buffer, offset, count); }
-            public override void Write(byte[] buffer, int offset, int count) { _port.Write(buffer, offset, count); }
-            public override long Seek(long offset, SeekOrigin origin) { throw new NotSupportedException(); }
-            public override void SetLength(long value) { throw new NotSupportedException(); }
         }
 
         #region libc

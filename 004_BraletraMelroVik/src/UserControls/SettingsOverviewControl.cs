@@ -219,7 +219,16 @@ namespace Braletra.MelroVik.UserControls
             }
             else
             {
-                // Summing presets keep the designer layout, with input adjusting shown.
+                // Summing presets show input adjusting again, with the designer layout.
+                btnInputAdjusting.Visible = true;
+
+                btnCrossover.Top     = 115;
+                btnGraphicEQ.Top     = 167;
+                btnParamEQ.Top       = 250;
+                btnTimeDelay.Top     = 302;
+                btnPhaseShift.Top    = 354;
+                btnLevel.Top         = 417;
+
                 lblCaption.Text      = Resources.lblSettingsOverviewCaptionS;
             }
 
