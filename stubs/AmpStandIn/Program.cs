@@ -1,9 +1,9 @@
 // Stands in for the amplifier at the other end of SerialCom's serial line (this machine has none).
 // It reads the program's frames on stdin and writes the amplifier's replies on stdout; socat links
 // it to a serial device (../start-amp.sh). It keeps the current preset and every value written,
-// per settings set and component, answers read requests from what it holds and writes with error code
-// 0, ignores a frame whose check byte is wrong, and logs each frame on stderr. Given a file name,
-// it loads its state from that file at start and saves it there after every change.
+// per settings set and component, answers read requests from what it holds and writes with error
+// code 0, ignores a frame whose check byte is wrong, and logs each frame on stderr. Given a file
+// name, it loads its state from that file at start and saves it there after every change.
 // Presets are the status byte's two low bits: P0/P1 the normal presets 1/2, P2/P3 summing 1/2.
 // As in the program, presets that differ only in higher bits share one settings set, preset & 1.
 using System;
