@@ -28,9 +28,9 @@ namespace Braletra.Tests
     /// The program as Program.Main joins it, against the amplifier stand-in (stubs/start-amp.sh) on
     /// a /dev/ttyUSB device of this process, starting on preset 2: the main window runs on a UI
     /// thread of its own and the port search on another. The program's dialogs are answered as a
-    /// user would: the sync question by clicking the button named next in Answers (the first
-    /// connect's answer is Offline, which also ends the search, unless a subclass names another),
-    /// every message box with Yes/OK. Seen keeps what was shown, in order.
+    /// user would: the sync question by clicking the button named next in Answers, or Offline when
+    /// none is queued (the first connect's answer is Offline, which also ends the search, unless a
+    /// subclass names another), every message box with Yes/OK. Seen keeps what was shown, in order.
     /// </summary>
     public class AmplifierFixture : IDisposable
     {
@@ -41,6 +41,7 @@ namespace Braletra.Tests
         public readonly Process StandIn;
         public readonly Thread Search = new Thread(DataExchanger.GetComConfig) { IsBackground = true };
         private readonly Thread _ui;
+        private readonly Thread _answerer;
         private volatile bool _closing;
         private bool _answering;
 
@@ -67,14 +68,15 @@ namespace Braletra.Tests
             });
             _ui.Start();
             shown.WaitOne(30000);
-            new Thread(() =>
+            _answerer = new Thread(() =>
             {
                 while (!_closing)
                 {
                     Thread.Sleep(100);
                     Program._mainForm.BeginInvoke(new MethodInvoker(AnswerDialogs));
                 }
-            }) { IsBackground = true }.Start();
+            }) { IsBackground = true };
+            _answerer.Start();
             Answers.Enqueue(firstAnswer);
             Search.Start();
             WaitFor(() => Seen.Count >= 2, 30000);
@@ -83,14 +85,40 @@ namespace Braletra.Tests
         public void Dispose()
         {
             _closing = true;
+            _answerer.Join();
             Program._stopThread = true;
-            Ui(Program._mainForm.Close);
-            _ui.Join(10000);
+            // The program's dialogs are answered until none is open, and then the window closes.
+            WaitFor(() =>
+            {
+                if (!Program._mainForm.IsDisposed)
+                    Ui(CloseWhenNoDialog);
+                return Program._mainForm.IsDisposed;
+            }, 60000);
+            bool ended = _ui.Join(10000);
             Search.Join(10000);
             Stop(StandIn);
             typeof(SerialCom).GetField("_isInitialized", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
             File.Delete(StateFile);
             File.Delete(StateFile + ".log");
+            // A second UI thread on the display could hang the next fixture's: the run ends here.
+            if (!ended)
+            {
+                string message = "AmplifierFixture: the program window's UI thread still runs after Dispose.";
+                Console.Error.WriteLine(message);
+                Environment.FailFast(message);
+            }
+        }
+
+        /// <summary>
+        /// A dialog is open while its ShowDialog runs, shown or hidden: a Close from inside its message
+        /// loop would leave the UI thread's own loop running.
+        /// </summary>
+        private void CloseWhenNoDialog()
+        {
+            AnswerDialogs();
+            if (Application.OpenForms.Cast<Form>().All(form => form == Program._mainForm || !form.Visible)
+                && !new StackTrace().GetFrames().Any(frame => frame.GetMethod().Name == "ShowDialog"))
+                Program._mainForm.Close();
         }
 
         private void AnswerDialogs()
@@ -109,7 +137,7 @@ namespace Braletra.Tests
                     lock (Seen)
                     {
                         Seen.Add("? " + Status(0) + " | " + Status(2));
-                        button = Answers.Dequeue();
+                        button = Answers.Count > 0 ? Answers.Dequeue() : "btnOffline";
                     }
                     _answering = true;
                     ((Button)form.Controls.Find(button, true)[0]).PerformClick();
