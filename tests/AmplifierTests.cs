@@ -84,28 +84,35 @@ namespace Braletra.Tests
 
         public void Dispose()
         {
-            _closing = true;
-            _answerer.Join();
-            Program._stopThread = true;
-            // The program's dialogs are answered until none is open, and then the window closes.
-            WaitFor(() =>
+            try
             {
-                if (!Program._mainForm.IsDisposed)
-                    Ui(CloseWhenNoDialog);
-                return Program._mainForm.IsDisposed;
-            }, 60000);
-            bool ended = _ui.Join(10000);
-            Search.Join(10000);
-            Stop(StandIn);
-            typeof(SerialCom).GetField("_isInitialized", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
-            File.Delete(StateFile);
-            File.Delete(StateFile + ".log");
-            // A second UI thread on the display could hang the next fixture's: the run ends here.
-            if (!ended)
+                _closing = true;
+                _answerer.Join();
+                Program._stopThread = true;
+                // The program's dialogs are answered until none is open, and then the window closes.
+                WaitFor(() =>
+                {
+                    if (!Program._mainForm.IsDisposed)
+                        Ui(CloseWhenNoDialog);
+                    return Program._mainForm.IsDisposed;
+                }, 60000);
+            }
+            finally
             {
-                string message = "AmplifierFixture: the program window's UI thread still runs after Dispose.";
-                Console.Error.WriteLine(message);
-                Environment.FailFast(message);
+                // Also when the window never came up or a wait threw: the stand-in holds the test lock.
+                bool ended = _ui.Join(10000);
+                Search.Join(10000);
+                Stop(StandIn);
+                typeof(SerialCom).GetField("_isInitialized", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+                File.Delete(StateFile);
+                File.Delete(StateFile + ".log");
+                // A second UI thread on the display could hang the next fixture's: the run ends here.
+                if (!ended)
+                {
+                    string message = "AmplifierFixture: the program window's UI thread still runs after Dispose.";
+                    Console.Error.WriteLine(message);
+                    Environment.FailFast(message);
+                }
             }
         }
 
