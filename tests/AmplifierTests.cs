@@ -12,6 +12,7 @@ using System.Xml.Serialization;
 using Braletra.Core.CustomControls;
 using Braletra.Core.DataStructs.Base;
 using Braletra.Core.Helper;
+using Braletra.Core.Helper.Delegates;
 using Braletra.Core.UserControls.Base;
 using Braletra.MelroVik;
 using Braletra.MelroVik.Communication;
@@ -218,7 +219,7 @@ namespace Braletra.Tests
             return condition();
         }
 
-        private static string Root()
+        public static string Root()
         {
             string dir = AppDomain.CurrentDomain.BaseDirectory;
             while (!File.Exists(Path.Combine(dir, "Braletra.slnx")))
@@ -294,8 +295,11 @@ namespace Braletra.Tests
             Assert.Equal(((int)target).ToString(), _amp.State()["preset"]);
         }
 
-        [Fact]
-        public void ReplyWithAWrongCheckByteIsNotTaken()
+        /// <summary>
+        /// Runs test with a SerialCom on one end of a serial line of this test and the amplifier's
+        /// end of it opened.
+        /// </summary>
+        private static void OnTestLine(Action<SerialCom, SerialPortEx> test)
         {
             string ampEnd = Path.Combine(Path.GetTempPath(), "amp-test-end");
             Process pair = AmplifierFixture.Start("socat", "pty,raw,echo=0,link=/dev/ttyUSB8 pty,raw,echo=0,link=" + ampEnd, ampEnd);
@@ -305,6 +309,21 @@ namespace Braletra.Tests
             {
                 Assert.True((bool)typeof(SerialCom).GetMethod("InitializePort", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(com, new object[] { "/dev/ttyUSB8" }));
                 amp.Open();
+                test(com, amp);
+            }
+            finally
+            {
+                amp.Close();
+                ((SerialPortEx)typeof(SerialCom).GetField("_comPort", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(com)).Close();
+                AmplifierFixture.Stop(pair);
+            }
+        }
+
+        [Fact]
+        public void ReplyWithAWrongCheckByteIsNotTaken()
+        {
+            OnTestLine((com, amp) =>
+            {
                 byte[] reply = { 0x81, 0x6D, 0x6F, 0x73, 0x63, 0x6F, 0x6E, 0x69, 1, 20, 0, 0x0D, 0 };
                 byte check = ByteEncoder.SimpleCheck(reply, 12);
 
@@ -315,13 +334,67 @@ namespace Braletra.Tests
                 reply[12] = check;
                 Assert.True(Identify(com, amp, reply));
                 Assert.Equal(1.02, com.GetFirmwareVersion(), 3);
-            }
-            finally
+            });
+        }
+
+        /// <summary>
+        /// The sync of the sync question (AMP writes, APP reads) against an amplifier that answers
+        /// as the stand-in does, but leaves the first frame with the given command unanswered: the
+        /// sync ends as failed, and nothing after that frame is written or read but preset changes.
+        /// </summary>
+        [Theory]
+        [InlineData(false, 0x67)] // the first level write
+        [InlineData(true, 0x70)] // the first phase read
+        public void UnansweredFrameEndsTheSyncAsFailed(bool read, int command)
+        {
+            Type standIn = Assembly.LoadFrom(Path.Combine(AmplifierFixture.Root(), "stubs/AmpStandIn/bin/Debug/AmpStandIn.exe")).GetType("AmpStandIn.Program");
+            FieldInfo myCom = typeof(DataExchanger).GetField("_myCom", BindingFlags.NonPublic | BindingFlags.Static);
+            object programCom = myCom.GetValue(null);
+            List<byte> commands = new List<byte>();
+            OnTestLine((com, amp) =>
             {
-                amp.Close();
-                ((SerialPortEx)typeof(SerialCom).GetField("_comPort", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(com)).Close();
-                AmplifierFixture.Stop(pair);
-            }
+                int end = -1;
+                ManualResetEvent ended = new ManualResetEvent(false);
+                SignalEnd signalEnd = code => { end = code; ended.Set(); };
+                myCom.SetValue(null, com);
+                try
+                {
+                    if (read)
+                        new InitialDataExchange().GetDataAsynchron(null, null, null, signalEnd);
+                    else
+                        new InitialDataExchange().SendDataAsynchron(null, null, null, signalEnd);
+                    amp.ReadTimeout = 100;
+                    List<byte> pending = new List<byte>();
+                    byte[] buffer = new byte[64];
+                    while (!ended.WaitOne(0))
+                    {
+                        try
+                        {
+                            pending.AddRange(buffer.Take(amp.Read(buffer, 0, buffer.Length)));
+                        }
+                        catch (TimeoutException)
+                        {
+                        }
+                        int length;
+                        while (pending.Count >= 3 && (length = (int)standIn.GetMethod("FrameLength", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { pending })) <= pending.Count)
+                        {
+                            byte[] frame = pending.GetRange(0, length).ToArray();
+                            pending.RemoveRange(0, length);
+                            commands.Add(frame[0]);
+                            if (frame[0] == command && commands.Count(c => c == command) == 1)
+                                continue;
+                            byte[] reply = (byte[])standIn.GetMethod("Answer", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { frame });
+                            amp.Write(reply, 0, reply.Length);
+                        }
+                    }
+                }
+                finally
+                {
+                    myCom.SetValue(null, programCom);
+                }
+                Assert.Equal(1, end);
+            });
+            Assert.Equal(new byte[] { (byte)command }, commands.Where(c => c != 0x50));
         }
 
         /// <summary>

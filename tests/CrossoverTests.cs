@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Braletra.Core.DataStructs.Base;
 using Braletra.Core.Helper;
@@ -32,9 +31,7 @@ namespace Braletra.Tests
         /// </summary>
         private static List<string> Logged(Action send)
         {
-            FieldInfo myCom = typeof(DataExchanger).GetField("_myCom", BindingFlags.NonPublic | BindingFlags.Static);
-            if (myCom.GetValue(null) == null)
-                myCom.SetValue(null, new Braletra.MelroVik.Communication.SerialCom());
+            EQDetailTests.WhileSearching();
             Hierarchy logs = (Hierarchy)log4net.LogManager.GetRepository(typeof(Lannotor.Core.Logger).Assembly);
             MemoryAppender logged = new MemoryAppender();
             Assert.NotNull(Program.LogBiQ); // the program's loggers exist before the appender goes on
@@ -52,12 +49,13 @@ namespace Braletra.Tests
             return logged.GetEvents().Select(e => e.RenderedMessage).ToList();
         }
 
-        [Fact]
-        public void CrossoverEnteredOnTheScreenIsStoredAndSentWithItsTwoStages()
+        /// <summary>
+        /// While it is on Application.Idle, answers every message box shown with OK and keeps its
+        /// caption in boxes.
+        /// </summary>
+        internal static EventHandler Answer(List<string> boxes)
         {
-            List<string> boxes = new List<string>();
-            // "send data" asks first (OK) and then reports the result (OK).
-            EventHandler answer = (sender, e) =>
+            return (sender, e) =>
             {
                 foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" && f.Visible && f.DialogResult == DialogResult.None).ToArray())
                 {
@@ -65,6 +63,28 @@ namespace Braletra.Tests
                     box.DialogResult = DialogResult.OK;
                 }
             };
+        }
+
+        [Fact]
+        public void NewScreenLeavesTheStoredCrossoversAsTheyAre()
+        {
+            // Before any preset is chosen the screen shows the Undefined preset's slot, 1.
+            DataSingleBiQuad stored = Program._dataSettingsOverview[1].crossOvers.crossoverList[0];
+            stored.enabled = true;
+            stored.slewRate = DataSingleBiQuad.SlewRate.R_12dB;
+            using (new CrossoverSettings(null, CustomUserControls.SettingsOverviewControl))
+            {
+                Assert.True(stored.enabled);
+                Assert.Equal(DataSingleBiQuad.SlewRate.R_12dB, stored.slewRate);
+            }
+        }
+
+        [Fact]
+        public void CrossoverEnteredOnTheScreenIsStoredAndSentWithItsTwoStages()
+        {
+            List<string> boxes = new List<string>();
+            // "send data" asks first (OK) and then reports the result (OK).
+            EventHandler answer = Answer(boxes);
 
             List<string> logged;
             using (CrossoverSettings screen = new CrossoverSettings(null, CustomUserControls.SettingsOverviewControl))

@@ -14,13 +14,20 @@ namespace Braletra.Tests
     /// </summary>
     public class EQDetailTests
     {
-        [Fact]
-        public void QEnteredInTheDetailDialogReachesTheBandItsQLabelAndTheSettings()
+        /// <summary>
+        /// The program's state while it searches for the amplifier: a SerialCom with no port yet.
+        /// </summary>
+        internal static void WhileSearching()
         {
-            // The program's state while it searches for the amplifier: a SerialCom with no port yet.
             FieldInfo myCom = typeof(DataExchanger).GetField("_myCom", BindingFlags.NonPublic | BindingFlags.Static);
             if (myCom.GetValue(null) == null)
                 myCom.SetValue(null, new Braletra.MelroVik.Communication.SerialCom());
+        }
+
+        [Fact]
+        public void QEnteredInTheDetailDialogReachesTheBandItsQLabelAndTheSettings()
+        {
+            EQDetailTests.WhileSearching();
             Exception failure = null;
             EventHandler enterQ = null;
             // Once the modal dialog is up, Q is typed and Return pressed, then the dialog is closed.

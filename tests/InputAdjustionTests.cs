@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Braletra.Core.CustomControls;
 using Braletra.Core.DataStructs.Base;
@@ -21,10 +20,7 @@ namespace Braletra.Tests
         [Fact]
         public void BandMovedOnTheScreenIsStoredAndSentAsItsInputFilter()
         {
-            // The program's state while it searches for the amplifier: a SerialCom with no port yet.
-            FieldInfo myCom = typeof(DataExchanger).GetField("_myCom", BindingFlags.NonPublic | BindingFlags.Static);
-            if (myCom.GetValue(null) == null)
-                myCom.SetValue(null, new Braletra.MelroVik.Communication.SerialCom());
+            EQDetailTests.WhileSearching();
             Hierarchy logs = (Hierarchy)log4net.LogManager.GetRepository(typeof(Lannotor.Core.Logger).Assembly);
             MemoryAppender sent = new MemoryAppender();
             Assert.NotNull(Program.LogBiQ); // the program's loggers exist before the appender goes on
@@ -52,6 +48,31 @@ namespace Braletra.Tests
             List<string> logged = sent.GetEvents().Select(e => e.RenderedMessage).ToList();
             Assert.Contains(string.Format("Calculating the coefficients with parameters filter type=Peak, gain={0}, frequence=125, Q=4.000", stored.fGain.ToString("0.0")), logged);
             Assert.Contains(logged, m => m.Contains("Component Number: 144"));
+        }
+
+        [Fact]
+        public void LevelSliderStepsDownFromZeroAndLeavesTheBandsAlone()
+        {
+            EQDetailTests.WhileSearching();
+            DataSingleEQ band = Program._dataSettingsOverview[1].inputAdjusting._eqSettings[0];
+            float gain = band.fGain;
+            int frequency = band.iFrequence;
+
+            DataSingleEQ level = new DataSingleEQ();
+            using (Form form = new Form())
+            {
+                InputAdjustion screen = new InputAdjustion(null, CustomUserControls.SettingsOverviewControl);
+                screen.SetPreset(PresetDefinition.SummingPreset2);
+                form.Controls.Add(screen);
+                form.Show(); // Load adds the two level sliders
+                SingleEQ first = screen.Controls.Find("groupBoxLevelAdj", true)[0].Controls.OfType<SingleEQ>().First();
+                first.ChangeValue(ValueSet.Up); // one dB down
+                first.GetData(ref level);
+            }
+
+            Assert.Equal(-1f, level.fGain);
+            Assert.Equal(gain, band.fGain);
+            Assert.Equal(frequency, band.iFrequence);
         }
     }
 }

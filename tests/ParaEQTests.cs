@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Braletra.Core.DataStructs.Base;
 using Braletra.MelroVik;
@@ -23,10 +22,7 @@ namespace Braletra.Tests
         [Fact]
         public void NotchEnteredInTheDialogIsStoredAndSent()
         {
-            // The program's state while it searches for the amplifier: a SerialCom with no port yet.
-            FieldInfo myCom = typeof(DataExchanger).GetField("_myCom", BindingFlags.NonPublic | BindingFlags.Static);
-            if (myCom.GetValue(null) == null)
-                myCom.SetValue(null, new Braletra.MelroVik.Communication.SerialCom());
+            EQDetailTests.WhileSearching();
             Hierarchy logs = (Hierarchy)log4net.LogManager.GetRepository(typeof(Lannotor.Core.Logger).Assembly);
             MemoryAppender sent = new MemoryAppender();
             Assert.NotNull(Program.LogBiQ); // the program's loggers exist before the appender goes on

@@ -80,7 +80,7 @@ namespace Braletra.Tests
         /// A key down as the message loop hands it on: first PreProcessMessage, then, unless that
         /// used it up, the control's WndProc.
         /// </summary>
-        private static void Press(Control control, Keys key)
+        internal static void Press(Control control, Keys key)
         {
             Message m = Message.Create(control.Handle, 0x100 /* WM_KEYDOWN */, (IntPtr)(int)key, IntPtr.Zero);
             if (!control.PreProcessMessage(ref m))

@@ -61,9 +61,10 @@ namespace Braletra.Core.UserControls.Base
                     // Width - 1 and Height - 1 keep the right and bottom lines of the one-pixel
                     // rectangle inside the control.
                     GDI.Rectangle rect = new GDI.Rectangle(0, 0, this.Width - 1, this.Height - 1);
-                    GDI.Pen pen = new GDI.Pen(_borderColor, 1);
-                    g.DrawRectangle(pen, rect);
+                    using (GDI.Pen pen = new GDI.Pen(_borderColor, 1))
+                        g.DrawRectangle(pen, rect);
                 }
+                Win32APICalls.ReleaseDC(hdc, hdc2);
             }
         }
 

@@ -123,9 +123,10 @@ namespace Braletra.Core.UserControls.Base
         {
             int step = scrollBar.SmallChange;
             int curValue = scrollBar.Value;
-            // The upper bound 2 * _ZeroValue is -12 dB with the default zero. A step that would
-            // cross a bound is refused, not clamped: Up from 2350 stays at 2350.
-            int maximum = (_ZeroValue * 2);
+            // The upper bound is the highest value the slider can be dragged to, 2421: -12 dB with
+            // the default zero, -24 dB with the zero at 0. A step that would cross a bound is
+            // refused, not clamped: Up from 2350 stays at 2350.
+            int maximum = scrollBar.Maximum - scrollBar.LargeChange + 1;
             int minimum = scrollBar.Minimum;
 
             // Up raises the scroll value, which lowers the gain by one dB per SmallChange of 100.

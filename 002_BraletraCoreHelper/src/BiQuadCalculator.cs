@@ -156,7 +156,7 @@ namespace Braletra.Core.Helper
         /// </summary>
         public double Quantize(double decVal)
         {
-            this._log.InfoFormat("Quantize for value", decVal.ToString("0.000000000000000"));
+            this._log.InfoFormat("Quantize for value {0}", decVal.ToString("0.000000000000000"));
 
             double returnValue = 0.0;
 

@@ -14,6 +14,7 @@ namespace Braletra.Core.Helper
         private Thread _SplashScreenThread;
         private Form _SplashScreenDialog;
         private DateTime _ShownTime = new DateTime();
+        private ManualResetEvent _HandleCreated = new ManualResetEvent(false);
 
         public SplashScreen(Form frmSplash)
         {
@@ -32,6 +33,9 @@ namespace Braletra.Core.Helper
 
         public void Close(int errorCode)
         {
+            // Until the splash thread has created the dialog's handle, InvokeRequired reads false.
+            if (_SplashScreenThread != null)
+                _HandleCreated.WaitOne();
             if (_SplashScreenDialog != null && this._SplashScreenDialog.InvokeRequired == true)
             {
                 CloseDialogThreadSafe d = new CloseDialogThreadSafe(this.CloseDialog);
@@ -47,11 +51,11 @@ namespace Braletra.Core.Helper
 
         private void ShowDialog()
         {
-            // If Close runs before this line, _ShownTime still holds its default, so the elapsed
-            // time is huge and no wait happens.
+            // Close waits for the dialog's handle, so CloseDialog reads the time set here.
             _ShownTime = DateTime.Now;
             if (_SplashScreenDialog != null)
             {
+                _SplashScreenDialog.HandleCreated += delegate { _HandleCreated.Set(); };
                 _SplashScreenDialog.ShowDialog();
             }
         }

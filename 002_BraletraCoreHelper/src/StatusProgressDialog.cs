@@ -15,6 +15,7 @@ namespace Braletra.Core.Helper
         private Thread _statusDialogThread;
         private Form _parentWindow;
         private EventWaitHandle _SignalEndHandle;
+        private ManualResetEvent _updatersAssigned = new ManualResetEvent(false);
 
         private int _timeToWait;
         private int _progressValue;
@@ -63,6 +64,7 @@ namespace Braletra.Core.Helper
             this._sendProgressStatusUpdater = new SendProgress(statusFrm.SetProgress);
             this._sendMaxProgressValueUpdater = new SendMaxProgressValue(statusFrm.SetMaxProgressLevel);
             this._signalEnd = new SignalEnd(statusFrm.HandleEndSignal);
+            this._updatersAssigned.Set();
 
             DialogResult result;
             result = statusFrm.ShowIt();
@@ -71,7 +73,8 @@ namespace Braletra.Core.Helper
         private void UpdateProgressThread()
         {
             // The delegates called below are assigned on the dialog thread in ShowDialogThread;
-            // this wait gives that thread time to assign them before the first call.
+            // the first call waits until that thread has assigned them.
+            this._updatersAssigned.WaitOne();
             Thread.Sleep(500); //wait for dialog to appear
 
             this._statusMessageUpdater(this._statusText);

@@ -171,6 +171,7 @@ namespace Braletra.Core.Helper
             this._errorCode = errorCode;
 
             this.SetMaxProgressLevel(this._maxValue);
+            this.SetProgress(this._maxValue);
             this.SetMessageText(this._done);
 
             Thread.Sleep(1000);

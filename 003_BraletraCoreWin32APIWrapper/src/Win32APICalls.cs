@@ -20,6 +20,9 @@ namespace Braletra.Core.Win32APIWrapper
 		[DllImport("User32.dll", EntryPoint = "GetDCEx")]
 		public static extern System.IntPtr GetDCEx( System.IntPtr hWnd, System.IntPtr hRgn, int flags);
 
+		[DllImport("User32.dll", EntryPoint = "ReleaseDC")]
+		public static extern int ReleaseDC( System.IntPtr hWnd, System.IntPtr hDC );
+
 		[DllImport("Shell32.dll", EntryPoint = "FindExecutable")]
 		private static extern System.IntPtr FindExecutableA(string lpFile, string lpDirectory, StringBuilder lpResult);
 	 

@@ -105,6 +105,7 @@ namespace Braletra.MelroVik
       // This wait also happens after a failed send, so the progress dialog finishes before the
       // error box appears.
       ponder.WaitOne();
+      ponder.Close();
 
       if (!success)
       {

@@ -149,7 +149,7 @@ namespace Braletra.MelroVik
                 }
 
                 //Start with updating Crossover & EQ and Expert Filters
-                result = DataExchanger.SendCrossovers(presetToParse, UpdateStatusProgress);
+                result = result && DataExchanger.SendCrossovers(presetToParse, UpdateStatusProgress);
 
                 // 2 × 2 × 30 gives 120 EQ filter calls per preset. Each call adds one progress
                 // step.
@@ -350,7 +350,7 @@ namespace Braletra.MelroVik
                 UpdateStatusProgress(result);
 
                 //Start with updating Crossover & EQ and Expert Filters
-                result = DataExchanger.SendCrossovers(presetToParse, UpdateStatusProgress, true);
+                result = result && DataExchanger.SendCrossovers(presetToParse, UpdateStatusProgress, true);
 
                 for (int eqChannels = 0; eqChannels < 2 && result; eqChannels++)
                 {

@@ -36,9 +36,8 @@ namespace Braletra.MelroVik
     /// <param name="preset">Preset position to set inside the status byte</param>
     public void SetFlagPreset(PresetDefinition preset)
     {
-      // This ORs the bits in, so preset bits that are already set stay set. It gives the exact
-      // preset only on a byte whose low two bits are 0.
-      this._statusByte |= (byte)((int)preset & 0x03);
+      // The two low bits are cleared first, so the byte carries exactly the given preset.
+      this._statusByte = (byte)((this._statusByte & ~0x03) | ((int)preset & 0x03));
     }
 
     /// <summary>

@@ -60,7 +60,7 @@ namespace Braletra.MelroVik
             // This is cleared only after every band control exists. From here on, DataHasChanged
             // logs and sends each change.
             _inititializing = false;
-            this.PopulateData();
+            this.DePopulateData();
         }
 
         #endregion

@@ -66,7 +66,7 @@ namespace Braletra.MelroVik
             this.lblRightCh.Name = "lblRightCh";
             this.lblRightCh.Size = new System.Drawing.Size(86, 18);
             this.lblRightCh.TabIndex = 10;
-            this.lblRightCh.Text = "Left channel";
+            this.lblRightCh.Text = "Right channel";
             this.lblRightCh.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
             // lblLeftCh

@@ -441,6 +441,8 @@ namespace Braletra.MelroVik
                 q += 0.1;
             if (value == ValueSet.ValueDown)
                 q -= 0.1;
+            // Rounded to the three decimals shown, so 0.350 down gives 0.250 and not a hair less.
+            q = Math.Round(q, 3);
 
             if (q >= 0.25 && q <= 40.0)
             {

@@ -259,6 +259,7 @@ namespace Braletra.MelroVik
       InitialDataExchange communication = new InitialDataExchange();
       frmSyncDirectionQuestion frm = new frmSyncDirectionQuestion();
       DialogResult res = frm.ShowDialog(this);
+      frm.Dispose();
       string message;
 
       switch (res) {
@@ -276,6 +277,7 @@ namespace Braletra.MelroVik
               sCaption = Resources.ResourceManager.GetString("Error");
               MessageBox.Show(sError, sCaption, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
+            statWnd.Dispose();
             this.Enabled = true;
 
           break;
@@ -290,6 +292,7 @@ namespace Braletra.MelroVik
               sCaption = Resources.ResourceManager.GetString("Error");
               MessageBox.Show(sError, sCaption, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
+            statWnd.Dispose();
             this.Enabled = true;
           break;
         case DialogResult.Cancel:

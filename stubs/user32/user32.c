@@ -1,6 +1,6 @@
 /*
- * Stand-in for user32.dll's GetDCEx, the one user32 function a job of the program calls
- * (CustomBaseControl's Paint handler through Win32APICalls.GetDCEx, to draw a coloured border).
+ * Stand-in for user32.dll's GetDCEx and ReleaseDC, the user32 functions a job of the program calls
+ * (CustomBaseControl's Paint handler through Win32APICalls, to draw a coloured border).
  * Mono loads this file, built as libUser32.so beside the program, for DllImport("User32.dll").
  *
  * Under Mono on X11 a control's Handle is an X window, and Mono's Graphics.FromHdc hands the
@@ -79,4 +79,16 @@ void *GetDCEx(void *hWnd, void *hrgnClip, int flags)
     i = next_dc;
     next_dc = (next_dc + 1) % CACHED_DCS;
     return dcs[i].graphics;
+}
+
+/* The device context goes back to the cache above, where the window's next GetDCEx finds it. */
+int ReleaseDC(void *hWnd, void *hDC)
+{
+    int i;
+
+    (void)hWnd;
+    for (i = 0; i < CACHED_DCS; i++)
+        if (dcs[i].graphics && dcs[i].graphics == hDC)
+            return 1;
+    return 0;
 }

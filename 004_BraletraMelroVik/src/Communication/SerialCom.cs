@@ -235,13 +235,13 @@ namespace Braletra.MelroVik.Communication
                 byte[] guidBytes = new byte[16];
                 Array.Copy(_revBytes, 3, guidBytes, 0, 16);
 
-                if (guidBytes.Equals(_AmpGuid))
+                if (new Guid(guidBytes).Equals(_AmpGuid))
                 {
-                    Program.Log.InfoFormat("Connected amplifier has GUID {0} and is already known", guidBytes.ToString());
+                    Program.Log.InfoFormat("Connected amplifier has GUID {0} and is already known", new Guid(guidBytes).ToString());
                 }
                 else
                 {
-                    Program.Log.DebugFormat("Connected amplifier reported GUID {0} which is unknown...", guidBytes.ToString());
+                    Program.Log.DebugFormat("Connected amplifier reported GUID {0} which is unknown...", new Guid(guidBytes).ToString());
 
                     // If all 16 bytes are 0x00 or all are 0xFF, the amplifier is taken to report
                     // no GUID and no Guid is built or logged.
@@ -333,6 +333,7 @@ namespace Braletra.MelroVik.Communication
                 this._comPort.DiscardInBuffer();
                 this._lastCall = CallID.IdentifyDSP;
                 this._revBytes = null;
+                _identificationWaitHandle.Reset();
                 this._comPort.Write(sendBuffer, 0, sendBuffer.Length);
                 Monitor.Exit(this._comPort);
                 bPortAccessed = true;
@@ -748,6 +749,7 @@ namespace Braletra.MelroVik.Communication
 
                 // The handler runs on the serial port's event thread, so the status and preset
                 // callbacks it triggers are called from that thread too.
+                this._comPort.DataReceived -= new SerialDataReceivedEventHandler(comPort_DataReceived);
                 this._comPort.DataReceived += new SerialDataReceivedEventHandler(comPort_DataReceived);
 
                 Program.LogComm.InfoFormat("Port config: Name={0}, Baudrate={1}, Parity={2}, StopBits={3}", this._comPort.PortName, this._comPort.BaudRate.ToString(), this._comPort.Parity.ToString(), this._comPort.StopBits.ToString());
@@ -897,6 +899,9 @@ namespace Braletra.MelroVik.Communication
                 this._comPort.DiscardOutBuffer();
                 this._comPort.DiscardInBuffer();
                 this._revBytes = null;
+                // A reply that came after an earlier request timed out must not count for this one.
+                if (handleToWaitFor != null)
+                    handleToWaitFor.Reset();
                 this._comPort.Write(sendBuffer, 0, sendBuffer.Length);
                 // The lock is released before waiting, because the DataReceived handler needs it
                 // to read the reply and signal handleToWaitFor. Holding it while waiting would

@@ -196,16 +196,18 @@ namespace Braletra.MelroVik.UserControls
                 }
             }
 
-            // This switch runs whether or not navigation delegates are set, so Up and Down always
-            // reach IncreaseValue and DecreaseValue.
+            // This switch runs whether or not navigation delegates are set, so Up or Add and Down
+            // or Subtract always reach IncreaseValue and DecreaseValue.
             switch (keyData)
             {
                 case Keys.Down:
+                case Keys.Subtract:
                     {
                         DecreaseValue();
                         break;
                     }
                 case Keys.Up:
+                case Keys.Add:
                     {
                         IncreaseValue();
                         break;

@@ -45,9 +45,9 @@ namespace Braletra.MelroVik.UserControls {
             btnSendData.Text = Resources.ResourceManager.GetString("SendData");
             ctrl.Text = HeaderLoader.GetFrontRearDlgTypeString(_frontRearSelection);
             ctrl.Left = (Width - ctrl.Width)/2;
-            // This runs before any SetPreset call, so it writes into the slot chosen by the
-            // Undefined preset.
-            PopulateData();
+            // This runs before any SetPreset call, so the editors show the slot chosen by the
+            // Undefined preset; the stored crossovers stay as they are.
+            DePopulateData();
         }
 
         public override void SetPreset(PresetDefinition preset) {

@@ -188,6 +188,11 @@ namespace Braletra.MelroVik.UserControls
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                _myDialogFront.Dispose();
+                _myDialogRear.Dispose();
+            }
             base.Dispose(disposing);
         }
 

@@ -82,7 +82,7 @@ namespace Braletra.MelroVik.UserControls
             // From here on, DataHasChanged stores edits and sends them to the device.
             _inititializing = false;
 
-            PopulateData();
+            DePopulateData();
         }
 
         public override void Activate()
@@ -312,16 +312,15 @@ namespace Braletra.MelroVik.UserControls
 
             SingleEQ eq = null;
 
-            // Only band and level controls are handled. Any other position returns without
-            // storing, logging or sending.
+            // Only band controls are handled. The level sliders have no place among the stored
+            // bands, so they, like any other position, return without storing, logging or sending.
             switch (pos)
             {
                 case ControlPosition.UpperLeft:
                     eq = _EQ[index];
                     break;
                 case ControlPosition.EQUpperLeftLevel:
-                    eq = _Level[index];
-                    break;
+                    return;
                 default:
                     return;
             }
@@ -474,8 +473,8 @@ namespace Braletra.MelroVik.UserControls
                 groupBoxLevelAdj.Visible = true;
                 groupBoxLevelAdj.Text = Resources.ResourceManager.GetString("LevelAdjustion");
 
-                // Index 0 or 1 comes back to DataHasChanged with EQUpperLeftLevel and selects the
-                // _Level entry.
+                // Index 0 or 1 comes back to DataHasChanged with EQUpperLeftLevel, which stores and
+                // sends nothing.
                 var channelOneEq = new SingleEQ(0, OnMoveNext, OnMove2NextArea, ControlPosition.EQUpperLeftLevel, DataHasChanged);
                 channelOneEq.HideFrequence();
                 channelOneEq.EnableNegativeOnly();

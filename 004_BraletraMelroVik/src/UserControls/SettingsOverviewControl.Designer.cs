@@ -158,7 +158,7 @@ namespace Braletra.MelroVik.UserControls
             this.btnPhaseShift.Name = "btnPhaseShift";
             this.btnPhaseShift.Size = new System.Drawing.Size(158, 46);
             this.btnPhaseShift.TabIndex = 5;
-            this.btnPhaseShift.Text = "&Phase Inversion";
+            this.btnPhaseShift.Text = "P&hase Inversion";
             this.btnPhaseShift.UseVisualStyleBackColor = true;
             this.btnPhaseShift.Click += new System.EventHandler(this.btnPhaseShift_Click);
             // 

@@ -316,9 +316,10 @@ namespace Braletra.MelroVik.UserControls
 				{
 					XmlSerializer writer     = new XmlSerializer(typeof(DataSettingsOverview));
 					// StreamWriter creates the file or overwrites an existing one.
-					TextWriter wtr = new StreamWriter(fileName);
-                    writer.Serialize(wtr, Program._dataSettingsOverview[((int) _presetDefinition) & 0x1]);
-					wtr.Close(); 
+					using (TextWriter wtr = new StreamWriter(fileName))
+                    {
+                        writer.Serialize(wtr, Program._dataSettingsOverview[((int) _presetDefinition) & 0x1]);
+                    }
 					MessageBox.Show(Resources.FileSaveOK, Resources.Information, 
                                     MessageBoxButtons.OK, MessageBoxIcon.Information);
 				}

@@ -349,8 +349,9 @@ namespace Braletra.MelroVik.UserControls
         {
             Program.Log.DebugFormat("ChangeValue at position={0} as been called with parameter {1}", _pos.ToString(), vSet.ToString());
 
-            // This is the smaller of the two limits, which is 750 in Delay mode.
-            int realMaximum = vScrollBar1.Maximum > _MaxValue ? _MaxValue : vScrollBar1.Maximum;
+            // This is the smaller of _MaxValue and the highest value the scroll bar can be dragged
+            // to: 750 in Delay mode, 243 (-115.5 dB) in Level mode.
+            int realMaximum = Math.Min(_MaxValue, vScrollBar1.Maximum - vScrollBar1.LargeChange + 1);
             // The scroll bar value grows downward while the shown value shrinks. Decreasing
             // therefore adds SmallChange, and increasing subtracts it.
             if (vSet == ValueSet.Decrease)
