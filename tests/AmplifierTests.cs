@@ -348,6 +348,8 @@ namespace Braletra.Tests
         public void UnansweredFrameEndsTheSyncAsFailed(bool read, int command)
         {
             Type standIn = Assembly.LoadFrom(Path.Combine(AmplifierFixture.Root(), "stubs/AmpStandIn/bin/Debug/AmpStandIn.exe")).GetType("AmpStandIn.Program");
+            MethodInfo frameLength = standIn.GetMethod("FrameLength", BindingFlags.NonPublic | BindingFlags.Static);
+            MethodInfo answer = standIn.GetMethod("Answer", BindingFlags.NonPublic | BindingFlags.Static);
             FieldInfo myCom = typeof(DataExchanger).GetField("_myCom", BindingFlags.NonPublic | BindingFlags.Static);
             object programCom = myCom.GetValue(null);
             List<byte> commands = new List<byte>();
@@ -376,14 +378,14 @@ namespace Braletra.Tests
                         {
                         }
                         int length;
-                        while (pending.Count >= 3 && (length = (int)standIn.GetMethod("FrameLength", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { pending })) <= pending.Count)
+                        while (pending.Count >= 3 && (length = (int)frameLength.Invoke(null, new object[] { pending })) <= pending.Count)
                         {
                             byte[] frame = pending.GetRange(0, length).ToArray();
                             pending.RemoveRange(0, length);
                             commands.Add(frame[0]);
                             if (frame[0] == command && commands.Count(c => c == command) == 1)
                                 continue;
-                            byte[] reply = (byte[])standIn.GetMethod("Answer", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { frame });
+                            byte[] reply = (byte[])answer.Invoke(null, new object[] { frame });
                             amp.Write(reply, 0, reply.Length);
                         }
                     }
