@@ -21,7 +21,7 @@ namespace Braletra.Core.UserControls.Base
         private bool _focusChangedByUs;
         private bool _initializing;
         private int _ZeroValue = 1200;
-        private ControlPosition _pos = ControlPosition.Invalid;
+        private ControlPosition _pos = ControlPosition.None;
 
         //Delegages
         private OnMove2NextControl _OnMove2NextControl;
@@ -125,18 +125,19 @@ namespace Braletra.Core.UserControls.Base
             int curValue = scrollBar.Value;
             // The upper bound is the highest value the slider can be dragged to, 2421: -12 dB with
             // the default zero, -24 dB with the zero at 0. A step that would cross a bound is
-            // refused, not clamped: Up from 2350 stays at 2350.
+            // refused, not clamped: Decrease from 2350 stays at 2350.
             int maximum = scrollBar.Maximum - scrollBar.LargeChange + 1;
             int minimum = scrollBar.Minimum;
 
-            // Up raises the scroll value, which lowers the gain by one dB per SmallChange of 100.
-            if ((vSet == ValueSet.Up) && ((curValue + step) <= maximum))
+            // Decrease raises the scroll value, which lowers the gain by one dB per SmallChange of
+            // 100.
+            if ((vSet == ValueSet.Decrease) && ((curValue + step) <= maximum))
             {
                 curValue += step;
                 scrollBar.Value = curValue;
             }
 
-            if ((vSet == ValueSet.Down) && ((curValue - step) >= minimum))
+            if ((vSet == ValueSet.Increase) && ((curValue - step) >= minimum))
             {
                 curValue -= step;
                 scrollBar.Value = curValue;

@@ -163,20 +163,20 @@ namespace Braletra.MelroVik
 
       switch (channel)
       {
-        case Braletra.Core.CustomControls.ControlPosition.FRONT_LEFT:
+        case Braletra.Core.CustomControls.ControlPosition.FrontLeft:
           uiValue = dataType.frontLeft;
           messageID = delayOffset + 1;
          
           break;
-        case Braletra.Core.CustomControls.ControlPosition.FRONT_RIGHT:
+        case Braletra.Core.CustomControls.ControlPosition.FrontRight:
           uiValue = dataType.frontRight;
           messageID = delayOffset + 2;
           break;
-        case Braletra.Core.CustomControls.ControlPosition.REAR_LEFT:
+        case Braletra.Core.CustomControls.ControlPosition.RearLeft:
           uiValue = dataType.rearLeft;
           messageID = delayOffset + 3;
           break;
-        case Braletra.Core.CustomControls.ControlPosition.REAR_RIGHT:
+        case Braletra.Core.CustomControls.ControlPosition.RearRight:
           uiValue = dataType.rearRight;
           messageID = delayOffset + 4;
           break;

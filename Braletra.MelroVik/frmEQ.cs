@@ -122,11 +122,11 @@ namespace Braletra.MelroVik
             // button row, then the Back button. Left from the left channel goes to Back.
             if (currentPosition == ControlPosition.Left)
             {
-                if (dir == Direction.Right)
+                if (dir == Direction.Forward)
                 {
                     _EQ.Middle[currentIndex].Activate();
                 }
-                if (dir == Direction.Left)
+                if (dir == Direction.Backward)
                 {
                     this.btnBack.Focus();
                 }
@@ -134,22 +134,22 @@ namespace Braletra.MelroVik
 
             if (currentPosition == ControlPosition.Middle)
             {
-                if (dir == Direction.Right)
+                if (dir == Direction.Forward)
                 {
                     _EQ.Right[currentIndex].Activate();
                 }
-                if (dir == Direction.Left)
+                if (dir == Direction.Backward)
                 {
                     _EQ.Left[currentIndex].Activate();
                 }
             }
             if (currentPosition == ControlPosition.Right)
             {
-                if (dir == Direction.Right)
+                if (dir == Direction.Forward)
                 {
                     _EQ.Buttons[currentIndex].Focus();
                 }
-                if (dir == Direction.Left)
+                if (dir == Direction.Backward)
                 {
                     _EQ.Middle[currentIndex].Activate();
                 }
@@ -159,11 +159,11 @@ namespace Braletra.MelroVik
             // Shift+Tab goes back to that band's right-channel control.
             if (currentPosition == ControlPosition.ESC)
             {
-                if (dir == Direction.Right)
+                if (dir == Direction.Forward)
                 {
                     this.btnBack.Focus();
                 }
-                if (dir == Direction.Left)
+                if (dir == Direction.Backward)
                 {
                     _EQ.Right[currentIndex].Activate();
                 }
@@ -182,7 +182,7 @@ namespace Braletra.MelroVik
         /// <param name="pos">The pos.</param>
         public void OnMoveNext(Direction dir, uint currentIndex, ControlPosition pos)
         {
-            if (dir == Direction.Right)
+            if (dir == Direction.Forward)
             {
                 // Moving wraps around. Right from the last band (29) goes to 0, and left from band
                 // 0 goes to 29.
@@ -196,7 +196,7 @@ namespace Braletra.MelroVik
                 }
             }
 
-            if (dir == Direction.Left)
+            if (dir == Direction.Backward)
             {
                 if (currentIndex == 0)
                 {
@@ -276,20 +276,20 @@ namespace Braletra.MelroVik
         {
             switch (pos)
             {
-                case ControlPosition.Left:
+                case ControlPosition.ControlLeft:
                     _EQ.Left[index].SetData(data);
                     // SetData updates the control first. OnDataHasChanged then lets the control
                     // report the new value the same way as a manual edit.
                     _EQ.Left[index].OnDataHasChanged();
                     break;
 
-                case ControlPosition.Right:
+                case ControlPosition.ControlRight:
                     _EQ.Right[index].SetData(data);
                     _EQ.Right[index].OnDataHasChanged();
                     break;
 
                 // A Q change from the dialog only updates the label text here.
-                case ControlPosition.QFactor:
+                case ControlPosition.Apply:
                     this.SetQLabelText(index, data.dQ);
                     break;
 
@@ -386,10 +386,10 @@ namespace Braletra.MelroVik
                 switch (keyData)
                 {
                     case Keys.Tab:
-                        this.OnMove2NextArea(Direction.Right, (uint)ind, ControlPosition.ESC);
+                        this.OnMove2NextArea(Direction.Forward, (uint)ind, ControlPosition.ESC);
                         break;
                     case Keys.Shift | Keys.Tab:
-                        this.OnMove2NextArea(Direction.Left, (uint)ind, ControlPosition.ESC);
+                        this.OnMove2NextArea(Direction.Backward, (uint)ind, ControlPosition.ESC);
                         break;
                     case Keys.Return:
                         ParaEQButton_Clicked(ind);

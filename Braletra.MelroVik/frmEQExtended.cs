@@ -99,20 +99,20 @@ namespace Braletra.MelroVik
         {
             switch (dir)
             {
-                case Direction.DirUp:
+                case Direction.Invalid:
 
-                    // Up only reactivates a gain slider. Any other position is ignored.
+                    // Focus that no key moved here only reactivates a gain slider. Any other position is ignored.
                     if (currentPosition == ControlPosition.ControlLeft)
                         eqGainLeft.Activate();
                     if (currentPosition == ControlPosition.ControlRight)
                         eqGainRight.Activate();
                     break;
-                case Direction.DirDown:
+                case Direction.Forward:
 
                     switch (currentPosition)
                     {
                         case ControlPosition.ControlLeft:
-                            // In limited mode the ControlAll and right sliders are hidden, so Down
+                            // In limited mode the ControlAll and right sliders are hidden, so Forward
                             // skips straight to the Q box.
                             if (_LimitEQBand)
                             {
@@ -137,9 +137,8 @@ namespace Braletra.MelroVik
                             break;
                     }
                     break;
-                // Left from the Q or FC stepper goes back to its own text box. Right has no case
-                // and does nothing.
-                case Direction.DirLeft:
+                // Left from the Q or FC stepper goes back to its own text box.
+                case Direction.Backward:
 
                     switch (currentPosition)
                     {
@@ -437,9 +436,9 @@ namespace Braletra.MelroVik
             // The step is 0.1. A step that leaves the range is dropped and the text stays as it
             // was. For example, 40.0 up gives 40.1, which is rejected, and 0.3 down gives 0.2,
             // which is also rejected.
-            if (value == ValueSet.ValueUp)
+            if (value == ValueSet.Increase)
                 q += 0.1;
-            if (value == ValueSet.ValueDown)
+            if (value == ValueSet.Decrease)
                 q -= 0.1;
             // Rounded to the three decimals shown, so 0.350 down gives 0.250 and not a hair less.
             q = Math.Round(q, 3);
@@ -464,9 +463,9 @@ namespace Braletra.MelroVik
 
             // The step is 10 Hz. Stepping from 20000 up to 20010, or from 15 down to 5, is
             // rejected and leaves the text as it was.
-            if (value == ValueSet.ValueUp)
+            if (value == ValueSet.Increase)
                 fc += 10;
-            if (value == ValueSet.ValueDown)
+            if (value == ValueSet.Decrease)
                 fc -= 10;
 
             if (fc >= 10 && fc <= 20000)

@@ -428,7 +428,7 @@ namespace Braletra.Tests
                 front.DePopulateData();
                 before = Program._dataSettingsOverview[preset & 1].GraphicEQs.FrontRearSelection[0].LeftRightChannels[0].EQList[3].fGain;
                 object bands = typeof(frmEQ).GetField("_EQ", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(front);
-                ((SingleEQ[])bands.GetType().GetField("Left").GetValue(bands))[3].ChangeValue(ValueSet.Up);
+                ((SingleEQ[])bands.GetType().GetField("Left").GetValue(bands))[3].ChangeValue(ValueSet.Decrease);
             });
 
             DataSingleEQ band = Program._dataSettingsOverview[preset & 1].GraphicEQs.FrontRearSelection[0].LeftRightChannels[0].EQList[3];

@@ -36,7 +36,7 @@ namespace Braletra.Tests
 
                 foreach (Logger logger in logs.GetCurrentLoggers().Cast<Logger>())
                     logger.AddAppender(sent);
-                band.ChangeValue(ValueSet.Up); // one dB down
+                band.ChangeValue(ValueSet.Decrease); // one dB down
                 foreach (Logger logger in logs.GetCurrentLoggers().Cast<Logger>())
                     logger.RemoveAppender(sent);
             }
@@ -66,7 +66,7 @@ namespace Braletra.Tests
                 form.Controls.Add(screen);
                 form.Show(); // Load adds the two level sliders
                 SingleEQ first = screen.Controls.Find("groupBoxLevelAdj", true)[0].Controls.OfType<SingleEQ>().First();
-                first.ChangeValue(ValueSet.Up); // one dB down
+                first.ChangeValue(ValueSet.Decrease); // one dB down
                 first.GetData(ref level);
             }
 

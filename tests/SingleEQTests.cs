@@ -47,16 +47,16 @@ namespace Braletra.Tests
         }
 
         [Fact]
-        public void PlusRaisesTheGainAndTheSlidersUpLowersIt()
+        public void IncreaseRaisesTheGainAndDecreaseLowersIt()
         {
-            // ControlAll's "+" and Up send INCREASE; SingleEQ's own Up raises the slider value.
+            // ControlAll's "+" and Up send Increase; a Decrease raises SingleEQ's slider value.
             using (SingleEQ eq = new SingleEQ())
             {
                 eq.SetData(new DataSingleEQ { fGain = 0 });
-                eq.ChangeValue(ValueSet.INCREASE);
+                eq.ChangeValue(ValueSet.Increase);
                 Assert.Equal(1f, Gain(eq));
-                eq.ChangeValue(ValueSet.Up);
-                eq.ChangeValue(ValueSet.DECREASE);
+                eq.ChangeValue(ValueSet.Decrease);
+                eq.ChangeValue(ValueSet.Decrease);
                 Assert.Equal(-1f, Gain(eq));
             }
         }
@@ -112,9 +112,9 @@ namespace Braletra.Tests
                 // frmEQ reads Right as "on" (the middle control, the next band) and Left as back.
                 Assert.Equal(new[]
                 {
-                    "area " + Direction.Right + " 7 " + ControlPosition.Left,
-                    "band " + Direction.Left + " 7 " + ControlPosition.Left,
-                    "band " + Direction.Right + " 7 " + ControlPosition.Left
+                    "area " + Direction.Forward + " 7 " + ControlPosition.Left,
+                    "band " + Direction.Backward + " 7 " + ControlPosition.Left,
+                    "band " + Direction.Forward + " 7 " + ControlPosition.Left
                 }, moves);
                 Assert.Equal(1200, slider.Value);
             }

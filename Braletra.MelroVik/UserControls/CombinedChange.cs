@@ -104,7 +104,7 @@ namespace Braletra.MelroVik.UserControls
 
     #region Members
     private Color _oldColor = new Color();
-    private ControlPosition _pos = ControlPosition.UNKNOWN;
+    private ControlPosition _pos = ControlPosition.None;
     #endregion
 
     #region Own procedures
@@ -155,18 +155,18 @@ namespace Braletra.MelroVik.UserControls
           case Keys.Separator:
             return;
           case Keys.Left:
-            Move2NextArea(Direction.LEFT);
+            Move2NextArea(Direction.Backward);
             break;
           case Keys.Right:
-            Move2NextArea(Direction.RIGHT);
+            Move2NextArea(Direction.Forward);
             break;
           case Keys.Up:
           case Keys.Add:
-            this.ChangeValue(ValueSet.INC);
+            this.ChangeValue(ValueSet.Increase);
             break;
           case Keys.Down:
           case Keys.Subtract:
-            this.ChangeValue(ValueSet.DEC);
+            this.ChangeValue(ValueSet.Decrease);
             break;
           case Keys.Escape:
             this.CloseTheUserControl();
@@ -196,7 +196,7 @@ namespace Braletra.MelroVik.UserControls
 
     private void btnUp_Click(object sender, EventArgs e)
     {
-      ChangeValue(ValueSet.INC);
+      ChangeValue(ValueSet.Increase);
     }
 
     private void btnDown_Click(object sender, EventArgs e)
@@ -208,9 +208,9 @@ namespace Braletra.MelroVik.UserControls
         // width 57, X of 29 or more decrements. A click raised from the keyboard carries no
         // MouseEventArgs and does nothing.
         if (mEvent.X > btnDown.ClientSize.Width / 2)
-          ChangeValue(ValueSet.DEC);
+          ChangeValue(ValueSet.Decrease);
         else
-          ChangeValue(ValueSet.INC);
+          ChangeValue(ValueSet.Increase);
       }
 
     }

@@ -95,7 +95,7 @@ namespace Braletra.MelroVik.UserControls
 
         private OnMove2NextControl _OnMove2NextControl;
         private OnMove2NextArea _OnMove2NextArea;
-        private ControlPosition _pos = ControlPosition.NONE;
+        private ControlPosition _pos = ControlPosition.None;
 
         private ChangeValue _ChangeValue;
 
@@ -175,22 +175,22 @@ namespace Braletra.MelroVik.UserControls
                         {
                             // The index and position tell the receiver which control asked to
                             // move.
-                            this._OnMove2NextArea(Direction.FORWARD, this._index, this._pos);
+                            this._OnMove2NextArea(Direction.Forward, this._index, this._pos);
                             break;
                         }
                     case Keys.Tab | Keys.Shift:
                         {
-                            this._OnMove2NextArea(Direction.BACK, this._index, this._pos);
+                            this._OnMove2NextArea(Direction.Backward, this._index, this._pos);
                             break;
                         }
                     case Keys.Right:
                         {
-                            this._OnMove2NextControl(Direction.FORWARD, this._index, this._pos);
+                            this._OnMove2NextControl(Direction.Forward, this._index, this._pos);
                             break;
                         }
                     case Keys.Left:
                         {
-                            this._OnMove2NextControl(Direction.BACK, this._index, this._pos);
+                            this._OnMove2NextControl(Direction.Backward, this._index, this._pos);
                             break;
                         }
                 }
@@ -260,7 +260,7 @@ namespace Braletra.MelroVik.UserControls
         {
             if (_ChangeValue != null)
             {
-                _ChangeValue(ValueSet.INCREASE);
+                _ChangeValue(ValueSet.Increase);
             }
         }
 
@@ -268,7 +268,7 @@ namespace Braletra.MelroVik.UserControls
         {
             if (_ChangeValue != null)
             {
-                _ChangeValue(ValueSet.DECREASE);
+                _ChangeValue(ValueSet.Decrease);
             }
         }
 

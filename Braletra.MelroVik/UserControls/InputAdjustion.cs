@@ -108,13 +108,13 @@ namespace Braletra.MelroVik.UserControls
         }
 
         /// <summary>
-        /// Down goes from a band (UpperLeft) to its parametric button and from a button
-        /// (LowerRight) to Back. Up goes from a band to Back and from a button to its band. Other
-        /// positions do nothing.
+        /// Forward goes from a band (UpperLeft) to its parametric button and from a button
+        /// (LowerRight) to Back. Backward goes from a band to Back and from a button to its band.
+        /// Other positions do nothing.
         /// </summary>
         public void OnMove2NextArea(Direction dir, uint currentIndex, ControlPosition currentPosition)
         {
-            if (dir == Direction.Down)
+            if (dir == Direction.Forward)
             {
                 if (currentPosition == ControlPosition.UpperLeft)
                 {
@@ -173,11 +173,11 @@ namespace Braletra.MelroVik.UserControls
                 switch (keyData)
                 {
                     case Keys.Tab:
-                        OnMove2NextArea(Direction.Down, (uint)index, ControlPosition.LowerRight);
+                        OnMove2NextArea(Direction.Forward, (uint)index, ControlPosition.LowerRight);
                         break;
 
                     case Keys.Shift | Keys.Tab:
-                        OnMove2NextArea(Direction.Up, (uint)index, ControlPosition.LowerRight);
+                        OnMove2NextArea(Direction.Backward, (uint)index, ControlPosition.LowerRight);
                         break;
 
                     default:
@@ -253,12 +253,12 @@ namespace Braletra.MelroVik.UserControls
         }
 
         /// <summary>
-        /// Down wraps 9 to 0 and Up wraps 0 to 9, e.g. Up from 0 focuses index 9. pos then decides
-        /// whether the band or its parametric button takes focus.
+        /// Forward wraps 9 to 0 and Backward wraps 0 to 9, e.g. Backward from 0 focuses index 9.
+        /// pos then decides whether the band or its parametric button takes focus.
         /// </summary>
         public void OnMoveNext(Direction  dir, uint currentIndex, ControlPosition pos)
         {
-            if (dir == Direction.Down)
+            if (dir == Direction.Forward)
             {
                 // Check range
                 if (currentIndex == 9)
@@ -271,7 +271,7 @@ namespace Braletra.MelroVik.UserControls
                 }
             }
 
-            if (dir == Direction.Up)
+            if (dir == Direction.Backward)
             {
                 // Check range
                 if (currentIndex == 0)
@@ -367,16 +367,16 @@ namespace Braletra.MelroVik.UserControls
 
         public void DataHasChangedByExtentionDialog(ControlPosition pos, int index, DataSingleEQ data)
         {
-            // UpperLeft pushes data into the band and calls its OnDataHasChanged. LowerLeft only
+            // ControlLeft pushes data into the band and calls its OnDataHasChanged. Apply only
             // refreshes the Q label. Other positions are ignored.
             switch (pos)
             {
-                case ControlPosition.UpperLeft:
+                case ControlPosition.ControlLeft:
                     _EQ[index].SetData(data);
                     _EQ[index].OnDataHasChanged();
                     break;
 
-                case ControlPosition.LowerLeft:
+                case ControlPosition.Apply:
                     SetQLabelText(index, data.dQ);
                     break;
             }

@@ -60,7 +60,7 @@ namespace Braletra.MelroVik.UserControls
             Phase = 2
         }
 
-        private ControlPosition _pos = (ControlPosition)(-1);  // 3 = front left, 5: front right, 7: rear left, 9: rear right, -1: invalid
+        private ControlPosition _pos = ControlPosition.None;  // 3 = front left, 5: front right, 7: rear left, 9: rear right, -1: invalid
         
         /// <summary>
         /// Defines the minimum time of the scroller

@@ -102,9 +102,9 @@ namespace Braletra.MelroVik.UserControls
             // also lands on btnBack. Positions not listed do nothing.
             switch (currentPosition)
             {
-                case ControlPosition.btnFrontLeft:
+                case ControlPosition.FrontLeft:
                     {
-                        if (dir == Direction.forward)
+                        if (dir == Direction.Forward)
                             _combinedChanges[(int)CombinedDelay.Front].Activate();
                         else
                             btnBack.Focus();
@@ -112,15 +112,15 @@ namespace Braletra.MelroVik.UserControls
                     }
                 case ControlPosition.btnFrontAll:
                     {
-                        if (dir == Direction.forward)
+                        if (dir == Direction.Forward)
                             _delays[(int)Delay.FrontRight].Activate();
                         else
                             _delays[(int)Delay.FrontLeft].Activate();
                         break;
                     }
-                case ControlPosition.btnFrontRight:
+                case ControlPosition.FrontRight:
                     {
-                        if (dir == Direction.forward)
+                        if (dir == Direction.Forward)
                             _combinedChanges[(int)CombinedDelay.Left].Activate();
                         else
                             _combinedChanges[(int)CombinedDelay.Front].Activate();
@@ -128,15 +128,15 @@ namespace Braletra.MelroVik.UserControls
                     }
                 case ControlPosition.btnAll:
                     {
-                        if (dir == Direction.forward)
+                        if (dir == Direction.Forward)
                             _combinedChanges[(int)CombinedDelay.Right].Activate();
                         else
                             _combinedChanges[(int)CombinedDelay.Left].Activate();
                         break;
                     }
-                case ControlPosition.btnRearLeft:
+                case ControlPosition.RearLeft:
                     {
-                        if (dir == Direction.forward)
+                        if (dir == Direction.Forward)
                             _combinedChanges[(int)CombinedDelay.Rear].Activate();
                         else
                             _combinedChanges[(int)CombinedDelay.Right].Activate();
@@ -144,15 +144,15 @@ namespace Braletra.MelroVik.UserControls
                     }
                 case ControlPosition.btnRearAll:
                     {
-                        if (dir == Direction.forward)
+                        if (dir == Direction.Forward)
                             _delays[(int)Delay.RearRight].Activate();
                         else
                             _delays[(int)Delay.RearLeft].Activate();
                         break;
                     }
-                case ControlPosition.btnRearRight:
+                case ControlPosition.RearRight:
                     {
-                        if (dir == Direction.forward)
+                        if (dir == Direction.Forward)
                             btnBack.Focus();
                         else
                             _combinedChanges[(int)CombinedDelay.Rear].Activate();
@@ -160,7 +160,7 @@ namespace Braletra.MelroVik.UserControls
                     }
                 case ControlPosition.btnLeftAll:
                     {
-                        if (dir == Direction.forward)
+                        if (dir == Direction.Forward)
                             _combinedChanges[(int)CombinedDelay.All].Activate();
                         else
                             _delays[(int)Delay.FrontRight].Activate();
@@ -168,7 +168,7 @@ namespace Braletra.MelroVik.UserControls
                     }
                 case ControlPosition.btnRightAll:
                     {
-                        if (dir == Direction.forward)
+                        if (dir == Direction.Forward)
                             _delays[(int)Delay.RearLeft].Activate();
                         else
                             _combinedChanges[(int)CombinedDelay.All].Activate();
@@ -219,22 +219,22 @@ namespace Braletra.MelroVik.UserControls
                 // get overall index -> load the ui element data -> return. 
                 switch (pos)
                 {
-                    case ControlPosition.btnFrontLeft:
+                    case ControlPosition.FrontLeft:
                         {
                             myTimeDelay.frontLeft = newValue;
                             break;
                         }
-                    case ControlPosition.btnFrontRight:
+                    case ControlPosition.FrontRight:
                         {
                             myTimeDelay.frontRight = newValue;
                             break;
                         }
-                    case ControlPosition.btnRearLeft:
+                    case ControlPosition.RearLeft:
                         {
                             myTimeDelay.rearLeft = newValue;
                             break;
                         }
-                    case ControlPosition.btnRearRight:
+                    case ControlPosition.RearRight:
                         {
                             myTimeDelay.rearRight = newValue;
                             break;
@@ -258,22 +258,22 @@ namespace Braletra.MelroVik.UserControls
                 // = 2.
                 switch (pos)
                 {
-                    case ControlPosition.btnFrontLeft:
+                    case ControlPosition.FrontLeft:
                         {
                             myPhaseShift.PhaseShift = myPhaseShift.PhaseShift & 14;
                             break;
                         }
-                    case ControlPosition.btnFrontRight:
+                    case ControlPosition.FrontRight:
                         {
                             myPhaseShift.PhaseShift = myPhaseShift.PhaseShift & 13;
                             break;
                         }
-                    case ControlPosition.btnRearLeft:
+                    case ControlPosition.RearLeft:
                         {
                             myPhaseShift.PhaseShift = myPhaseShift.PhaseShift & 11;
                             break;
                         }
-                    case ControlPosition.btnRearRight:
+                    case ControlPosition.RearRight:
                         {
                             myPhaseShift.PhaseShift = myPhaseShift.PhaseShift & 7;
                             break;
@@ -323,7 +323,7 @@ namespace Braletra.MelroVik.UserControls
             // Single controls must exist before the combined buttons below, because
             // RegisterDelegates binds to their ChangeValue methods.
             this._delays[(int)Delay.FrontLeft] = new SingleTimeDelay(new Braletra.Core.CustomControls.OnMove2NextArea(OnMove2NextArea),
-                ControlPosition.btnFrontLeft, new OnTimeDelayChanged(OnDataHasChanged), new CloseDialogMessage(CloseThisControl),
+                ControlPosition.FrontLeft, new OnTimeDelayChanged(OnDataHasChanged), new CloseDialogMessage(CloseThisControl),
                 _DisplayMode);
             // Arguments to Controls.Add are column then row. Anchor None centres each control in
             // its cell.
@@ -333,7 +333,7 @@ namespace Braletra.MelroVik.UserControls
             this._delays[(int)Delay.FrontLeft].Anchor = AnchorStyles.None;
 
             this._delays[(int)Delay.FrontRight] = new SingleTimeDelay(new Braletra.Core.CustomControls.OnMove2NextArea(OnMove2NextArea),
-                ControlPosition.btnFrontRight, new OnTimeDelayChanged(OnDataHasChanged), new CloseDialogMessage(CloseThisControl),
+                ControlPosition.FrontRight, new OnTimeDelayChanged(OnDataHasChanged), new CloseDialogMessage(CloseThisControl),
                 _DisplayMode);
             this._delays[(int)Delay.FrontRight].SetButtonText("FrontRight");
             this.tPanel.Controls.Add(this._delays[(int)Delay.FrontRight], 2, 0);
@@ -355,14 +355,14 @@ namespace Braletra.MelroVik.UserControls
 
             // The rear pair occupies row 2 and mirrors the front pair in row 0.
             this._delays[(int)Delay.RearLeft] = new SingleTimeDelay(new Braletra.Core.CustomControls.OnMove2NextArea(OnMove2NextArea),
-                ControlPosition.btnRearLeft, new OnTimeDelayChanged(OnDataHasChanged), new CloseDialogMessage(CloseThisControl),
+                ControlPosition.RearLeft, new OnTimeDelayChanged(OnDataHasChanged), new CloseDialogMessage(CloseThisControl),
                 _DisplayMode);
             this._delays[(int)Delay.RearLeft].SetButtonText("RearLeft");
             this.tPanel.Controls.Add(this._delays[(int)Delay.RearLeft], 0, 2);
             this._delays[(int)Delay.RearLeft].Anchor = AnchorStyles.None;
 
             this._delays[(int)Delay.RearRight] = new SingleTimeDelay(new Braletra.Core.CustomControls.OnMove2NextArea(OnMove2NextArea),
-                ControlPosition.btnRearRight, new OnTimeDelayChanged(OnDataHasChanged), new CloseDialogMessage(CloseThisControl),
+                ControlPosition.RearRight, new OnTimeDelayChanged(OnDataHasChanged), new CloseDialogMessage(CloseThisControl),
                 _DisplayMode);
             this._delays[(int)Delay.RearRight].SetButtonText("RearRight");
             this.tPanel.Controls.Add(this._delays[(int)Delay.RearRight], 2, 2);
