@@ -23,7 +23,7 @@ namespace Braletra.Core.UserControls.Base
 
         public CustomBaseControl()
         {
-            Paint += new PaintEventHandler(CustomUserControl_OnPaint);
+            Paint += new PaintEventHandler(CustomBaseControl_Paint);
         }
 
         #endregion // Constructor
@@ -46,17 +46,17 @@ namespace Braletra.Core.UserControls.Base
 
         #region Private Methods
 
-        private void CustomUserControl_OnPaint(object sender, PaintEventArgs e)
+        private void CustomBaseControl_Paint(object sender, PaintEventArgs e)
         {
             // The custom border is drawn only after SetBorderColor has been called and only for
             // the FixedSingle style. Otherwise the default painting stands.
             if ((_useSpecificBorderColor) && (this.BorderStyle == BorderStyle.FixedSingle))
             {
-                IntPtr hdc = this.Handle;
+                IntPtr hWnd = this.Handle;
                 IntPtr hrgnClip = IntPtr.Zero;
-                IntPtr hdc2 = Win32APICalls.GetDCEx(hdc, hrgnClip, 1027);
+                IntPtr hdc = Win32APICalls.GetDCEx(hWnd, hrgnClip, 1027);
 
-                using (GDI.Graphics g = GDI.Graphics.FromHdc(hdc2))
+                using (GDI.Graphics g = GDI.Graphics.FromHdc(hdc))
                 {
                     // Width - 1 and Height - 1 keep the right and bottom lines of the one-pixel
                     // rectangle inside the control.
@@ -64,7 +64,7 @@ namespace Braletra.Core.UserControls.Base
                     using (GDI.Pen pen = new GDI.Pen(_borderColor, 1))
                         g.DrawRectangle(pen, rect);
                 }
-                Win32APICalls.ReleaseDC(hdc, hdc2);
+                Win32APICalls.ReleaseDC(hWnd, hdc);
             }
         }
 

@@ -5,16 +5,16 @@ using Braletra.Core.DataStructs.Base;
 
 namespace Braletra.Core.UserControls.Base
 {
+    /// <summary>
+    /// One band's gain slider. Gain is mapped to the scroll value as _ZeroValue - gain * 100,
+    /// so +6 dB is 600, 0 dB is 1200 and -12 dB is 2400.
+    /// </summary>
     public partial class SingleEQ : CustomBaseControl
     {
         #region Private Variables
 
         private int _gainLevel;
         private int _fc;
-        /// <summary>
-        /// One band's gain slider. Gain is mapped to the scroll value as _ZeroValue - gain * 100,
-        /// so +6 dB is 600, 0 dB is 1200 and -12 dB is 2400.
-        /// </summary>
         private double _qFactor = DataSingleEQ.GetDefaultQ();
         private uint _index;
         private System.Drawing.Color _oldColor;
@@ -245,8 +245,7 @@ namespace Braletra.Core.UserControls.Base
         }
 
         /// <summary>
-        /// Calls the OnValueDataChangedDelegate of the
-        /// EQInterface if it exists;
+        /// Calls the OnEQChanged delegate if it exists.
         /// </summary>
         public void OnDataHasChanged()
         {
