@@ -110,12 +110,9 @@ namespace Braletra.Core.Helper
                 //do some rounding first to cut them off at 28 bits:
                 for (int index = 0; index < coefficients.Length; index++)
                 {
-                    double transValue = coefficients[index];
-
-                    byte[] byVals = new byte[4];
                     // Clamp before encoding so the value fits the 28-bit range; Dec2Hex does not
                     // limit it itself.
-                    byVals = this.Dec2Hex(this.Quantize(transValue));
+                    byte[] byVals = this.Dec2Hex(this.Quantize(coefficients[index]));
 
                     for (int i = 0; i < 4; i++)
                         returnValues[(4 * index) + i] = byVals[i];
@@ -323,9 +320,9 @@ namespace Braletra.Core.Helper
             if (biquadData.enabled == true)
                 returnArray[0] |= 0x80;
 
-            returnArray[1] = ((int)biquadData.slewRate == -1) ? (byte)254 : (byte)(int)biquadData.slewRate;
+            returnArray[1] = (biquadData.slewRate == DataSingleBiQuad.SlewRate.Not_Used) ? (byte)254 : (byte)biquadData.slewRate;
 
-            returnArray[2] = (byte)(int)biquadData.qSelection;
+            returnArray[2] = (byte)biquadData.qSelection;
 
             returnArray[3] = (byte)(biquadData.iFrequence >> 8); //we need two bytes, so transfer this first
             returnArray[4] = (byte)biquadData.iFrequence;
@@ -355,13 +352,13 @@ namespace Braletra.Core.Helper
             returnData.enabled = ((realValuesAll[0] & 0x80) == 0x80);
             this._log.DebugFormat("\tEnabled={0}", returnData.enabled.ToString());
 
-            returnData.slewRate = (realValuesAll[1] <= 3 ? (DataSingleBiQuad.SlewRate)(int)realValuesAll[1] : DataSingleBiQuad.SlewRate.undefined);
+            returnData.slewRate = (realValuesAll[1] <= (int)DataSingleBiQuad.SlewRate.R_24dB ? (DataSingleBiQuad.SlewRate)realValuesAll[1] : DataSingleBiQuad.SlewRate.undefined);
             this._log.DebugFormat("\tSlew rate={0}", returnData.slewRate.ToString());
 
             returnData.qSelection = (realValuesAll[2] <= (int)DataSingleBiQuad.QSelection.Bell5DB ? (DataSingleBiQuad.QSelection)realValuesAll[2] : DataSingleBiQuad.QSelection.undefined);
             this._log.DebugFormat("\tQ Selection={0}", returnData.qSelection.ToString());
 
-            returnData.iFrequence = (int)(realValuesAll[3] << 8); 
+            returnData.iFrequence = realValuesAll[3] << 8; 
             returnData.iFrequence += realValuesAll[4];      
             this._log.DebugFormat("\tFrequence={0}", returnData.iFrequence.ToString());
 
@@ -406,14 +403,13 @@ namespace Braletra.Core.Helper
             // Square root of the linear gain, e.g. 6 dB -> 10^0.15, about 1.413.
             double ratioGainSqrt = Math.Pow(10.0, freqGain / 40.0);
             // E.g. 1000 Hz -> 2*pi*1000/48000, about 0.131 rad.
-            double w0 = (2.0 * Math.PI) * ((double)freq / this._sampleRate);
+            double w0 = (2.0 * Math.PI) * (freq / this._sampleRate);
             double s = Math.Sin(w0);
             double c = Math.Cos(w0);
             double alpha = s / (2.0 * Q);
             double beta = Math.Sqrt(ratioGainSqrt) / Q;
-            double expValue = 0.0;
             // Used only by AllpassSingle.
-            expValue = Math.Exp(-w0);
+            double expValue = Math.Exp(-w0);
             switch (filterType)
             {
                 // In the second-order types, A1 and A2 are stored negated against the usual

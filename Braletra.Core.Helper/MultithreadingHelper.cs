@@ -9,7 +9,7 @@ namespace Braletra.Core.Helper
     public class MultithreadingHelper
     {
         private delegate IntPtr GetWindowHandleDelegate(Form frm);
-        private delegate Form GetWindowHandle(Form frm);
+        private delegate Form GetWindowDelegate(Form frm);
 
         /// <summary>
         /// gets the handle of the window and handles problems with being called from another thread
@@ -20,21 +20,20 @@ namespace Braletra.Core.Helper
         {
             // A null form yields IntPtr.Zero; otherwise Handle is read on the thread that owns the
             // form.
-            IntPtr hwnd = IntPtr.Zero;
             if (frm != null)
             {
                 if (frm.InvokeRequired == true)
                 {
-                    return (IntPtr)frm.Invoke(new GetWindowHandleDelegate(GetWindowsHandle), frm);
+                    return (IntPtr)frm.Invoke(new GetWindowHandleDelegate(GetWindowHandle), frm);
                 }
                 else
-                    return GetWindowsHandle(frm);
+                    return GetWindowHandle(frm);
             }
 
-            return hwnd;
+            return IntPtr.Zero;
         }
 
-        private static IntPtr GetWindowsHandle(Form frm)
+        private static IntPtr GetWindowHandle(Form frm)
         {
             if (frm == null)
                 return IntPtr.Zero;
@@ -54,19 +53,19 @@ namespace Braletra.Core.Helper
             {
                 if (frm.InvokeRequired == true)
                 {
-                    // GetWindows returns its argument unchanged, so the result is frm itself; only
+                    // GetWindow returns its argument unchanged, so the result is frm itself; only
                     // the call goes through the owning thread.
-                    return (Form)frm.Invoke(new GetWindowHandle(GetWindows), frm);
+                    return (Form)frm.Invoke(new GetWindowDelegate(GetWindow), frm);
                 }
                 else
-                    return GetWindows(frm);
+                    return GetWindow(frm);
             }
 
             // Null in, null out.
             return null;
         }
 
-        private static Form GetWindows(Form frm)
+        private static Form GetWindow(Form frm)
         {
             return frm;
         }

@@ -2,8 +2,6 @@ using System.Windows.Forms;
 using System.Threading;
 using Braletra.Core.Helper.Delegates;
 
-using Lannotor.Core;
-
 namespace Braletra.Core.Helper
 {
     /// <summary>
@@ -66,8 +64,7 @@ namespace Braletra.Core.Helper
             this._signalEnd = new SignalEnd(statusFrm.HandleEndSignal);
             this._updatersAssigned.Set();
 
-            DialogResult result;
-            result = statusFrm.ShowIt();
+            statusFrm.ShowIt();
         }
 
         private void UpdateProgressThread()

@@ -193,12 +193,12 @@ namespace Braletra.Core.Helper
            this.lblCurrentAction.Text = message; 
         }
 
-        private void SetProgressThreadSafe(int processValue)
+        private void SetProgressThreadSafe(int progressValue)
         {
             // ProgressBar.Value throws outside Minimum..Maximum, so values above the maximum are
             // dropped instead of set.
-            if (processValue <= this.progressBar1.Maximum)
-                this.progressBar1.Value = processValue;
+            if (progressValue <= this.progressBar1.Maximum)
+                this.progressBar1.Value = progressValue;
         }
 
         private void SetMaxProgressLevelThreadSafe(int maxValue)
