@@ -31,8 +31,7 @@ namespace Braletra.Core.Win32APIWrapper
 			// The native call writes a path here without being told the buffer size, so the
 			// capacity must cover at least MAX_PATH characters.
 			StringBuilder result = new StringBuilder(1024);
-			long longReturn = 0;
-			longReturn = FindExecutableA(pv_strFilename, string.Empty, result).ToInt64();
+			long longReturn = FindExecutableA(pv_strFilename, string.Empty, result).ToInt64();
 			// A return under 32 is an error code, so the buffer is ignored and an empty string
 			// returned.
 			return (longReturn >= 32) ? result.ToString() : "";
