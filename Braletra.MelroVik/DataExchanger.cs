@@ -18,7 +18,7 @@ namespace Braletra.MelroVik
     #region Methods
     /// <summary>
     /// Meant to run on its own thread. It retries about every 5 seconds until Program._stopThread
-    /// is set or DisableComPortSearch returns true.
+    /// is set or IsComPortSearchDisabled returns true.
     /// </summary>
     public static void GetComConfig()
     {
@@ -29,7 +29,7 @@ namespace Braletra.MelroVik
       _myCom = new Communication.SerialCom();
       while (!Program._stopThread)
       {
-        if (_myCom.DisableComPortSearch())
+        if (_myCom.IsComPortSearchDisabled())
           break;
 
         // The 5 second pause is split into 1 second sleeps so a stop request is noticed within
@@ -86,11 +86,11 @@ namespace Braletra.MelroVik
       StatusByteCalculation statusByteCalc = new StatusByteCalculation(preset);
       // The progress dialog gets this handle by ref. WaitOne below blocks the calling thread until
       // the handle is set.
-      EventWaitHandle ponder = new EventWaitHandle(false, EventResetMode.AutoReset);
+      EventWaitHandle signalEndHandle = new EventWaitHandle(false, EventResetMode.AutoReset);
 
       string statusText = Braletra.MelroVik.Properties.Resources.ResourceManager.GetString("StatusPresetChanging");
 
-      StatusProgressDialog pD = new StatusProgressDialog(2, statusText, ref ponder, sender, Braletra.MelroVik.Properties.Resources.ResourceManager.GetString("Done"));
+      StatusProgressDialog pD = new StatusProgressDialog(2, statusText, ref signalEndHandle, sender, Braletra.MelroVik.Properties.Resources.ResourceManager.GetString("Done"));
       pD.Show();
       
       try
@@ -104,8 +104,8 @@ namespace Braletra.MelroVik
       }
       // This wait also happens after a failed send, so the progress dialog finishes before the
       // error box appears.
-      ponder.WaitOne();
-      ponder.Close();
+      signalEndHandle.WaitOne();
+      signalEndHandle.Close();
 
       if (!success)
       {
@@ -194,7 +194,7 @@ namespace Braletra.MelroVik
       {
         StatusByteCalculation cCalc = new StatusByteCalculation(pos);
 
-        // With the read flag set, the value bytes are still sent along with the status byte.
+        // With the read flag set, SerialCom sends zeros in place of the value bytes.
         if (readData)
           cCalc.SetFlagReadData();
 
@@ -286,7 +286,7 @@ namespace Braletra.MelroVik
             if (currentXO.dQ == BiQuadCalculator.GetQFactor(Core.DataStructs.Base.DataSingleBiQuad.QSelection.Q_2_30) && currentXO.slewRate == Core.DataStructs.Base.DataSingleBiQuad.SlewRate.R_24dB)
               newQFactor = 1.3065;
 
-            calcBiquadValues = bi.CalculateBiQuads(secondFilterType, 0.0f, (double)currentXO.iFrequence, newQFactor, currentXO.enabled);
+            calcBiquadValues = bi.CalculateBiQuads(secondFilterType, 0.0f, currentXO.iFrequence, newQFactor, currentXO.enabled);
           }
           else
           {
@@ -299,14 +299,14 @@ namespace Braletra.MelroVik
             case Core.DataStructs.Base.DataSingleBiQuad.SlewRate.R_18dB:
               // For 6 and 18 dB the second stage is first order. It uses the FilterType value one
               // above the second-order type.
-              calcBiquadValues1stOrder = bi.CalculateBiQuads(secondFilterType + 1, 0.0f, (double)currentXO.iFrequence, currentXO.dQ, currentXO.enabled);
+              calcBiquadValues1stOrder = bi.CalculateBiQuads(secondFilterType + 1, 0.0f, currentXO.iFrequence, currentXO.dQ, currentXO.enabled);
               break;
             case Core.DataStructs.Base.DataSingleBiQuad.SlewRate.R_24dB:
               // For a 24dB slope the second stage needs a quality factor of 0.541
               double newQFactor = currentXO.dQ;
               if (currentXO.dQ == BiQuadCalculator.GetQFactor(Core.DataStructs.Base.DataSingleBiQuad.QSelection.Q_2_30))
                 newQFactor = 0.541;
-              calcBiquadValues1stOrder = bi.CalculateBiQuads(secondFilterType, 0.0f, (double)currentXO.iFrequence, newQFactor, currentXO.enabled);
+              calcBiquadValues1stOrder = bi.CalculateBiQuads(secondFilterType, 0.0f, currentXO.iFrequence, newQFactor, currentXO.enabled);
               break;
             case Core.DataStructs.Base.DataSingleBiQuad.SlewRate.R_12dB:
             // A 12 dB slope is covered by the first stage alone, so the second stage is sent
@@ -392,9 +392,9 @@ namespace Braletra.MelroVik
       try
       {
         StatusByteCalculation statusByte = new StatusByteCalculation(preset);
-        // Each channel has 31 bands and each front/rear pair has 62, starting at 17. Example: rear
-        // right, index 2 gives 17 + 2 + 62 + 31 = 112. For index 0..30 the blocks don't overlap
-        // and the highest ID is 140.
+        // Each channel takes 31 IDs (its 30 bands and an expert filter) and each front/rear pair
+        // 62, starting at 17. Example: rear right, index 2 gives 17 + 2 + 62 + 31 = 112. For
+        // index 0..30 the blocks don't overlap and the highest ID is 140.
         int messageID = 17 + index + 62 * frontRearSelection + 31 * channelSelection;
 
         // Up to 3 attempts, 100 ms apart. success is reset to true before each retry, so only a

@@ -103,7 +103,7 @@ namespace Braletra.MelroVik
                 else
                     presetToParse = (PresetDefinition) numericPresetIndex;
 
-                if (backup != presetToParse) DataExchanger.SendPresetChange((PresetDefinition) presetToParse, Program._mainForm, true);
+                if (backup != presetToParse) DataExchanger.SendPresetChange(presetToParse, Program._mainForm, true);
 
                 UpdateStatusText(GetStatusMessage(presetToParse));
 
@@ -153,13 +153,13 @@ namespace Braletra.MelroVik
 
                 // 2 × 2 × 30 gives 120 EQ filter calls per preset. Each call adds one progress
                 // step.
-                for (int eqChannels = 0; eqChannels < 2 && result; eqChannels++)
+                for (int frontRear = 0; frontRear < 2 && result; frontRear++)
                 {
                     for (int eqChannel = 0; eqChannel < 2 && result; eqChannel++)
                     {
                         for (int filterIndex = 0; filterIndex < 30 && result; filterIndex++)
                         {
-                            if (result && !DataExchanger.SendEQ(presetToParse, eqChannels, eqChannel, filterIndex))
+                            if (result && !DataExchanger.SendEQ(presetToParse, frontRear, eqChannel, filterIndex))
                             {
                                 result = false;
                             }
@@ -274,7 +274,7 @@ namespace Braletra.MelroVik
                 else
                     presetToParse = (PresetDefinition) numericPresetIndex;
 
-                if (backup != presetToParse) DataExchanger.SendPresetChange((PresetDefinition) presetToParse, Program._mainForm, true);
+                if (backup != presetToParse) DataExchanger.SendPresetChange(presetToParse, Program._mainForm, true);
 
                 // update with the selected preset
                 UpdateStatusText(GetStatusMessage(presetToParse));
@@ -352,13 +352,13 @@ namespace Braletra.MelroVik
                 //Start with updating Crossover & EQ and Expert Filters
                 result = result && DataExchanger.SendCrossovers(presetToParse, UpdateStatusProgress, true);
 
-                for (int eqChannels = 0; eqChannels < 2 && result; eqChannels++)
+                for (int frontRear = 0; frontRear < 2 && result; frontRear++)
                 {
                     for (int eqChannel = 0; eqChannel < 2 && result; eqChannel++)
                     {
                         for (int filterIndex = 0; filterIndex < 30 && result; filterIndex++)
                         {
-                            if (result && !DataExchanger.SendEQ(presetToParse, eqChannels, eqChannel, filterIndex, true))
+                            if (result && !DataExchanger.SendEQ(presetToParse, frontRear, eqChannel, filterIndex, true))
                             {
                                 result = false;
                             }

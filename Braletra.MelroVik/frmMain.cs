@@ -343,12 +343,12 @@ namespace Braletra.MelroVik
 
 #region Statusbar
     private void InitializeStatusBar() {
-      status1.Items[1].Text = Resources.ResourceManager.GetString("lblCopyright");
-      status1.Items[0].Text = Resources.ResourceManager.GetString("statusAmpDisconnected");
-      status1.Items[2].Text = "";
-      status1.Items[0].ToolTipText = Resources.ResourceManager.GetString("ToolTip_ConnectionStatus");
-      status1.Items[1].ToolTipText = Resources.ResourceManager.GetString("ToolTip_Copyright");
-      status1.Items[2].ToolTipText = Resources.ResourceManager.GetString("ToolTip_CurrentPreset");
+      status1.Items[(int)statusBarIndex.Copyright].Text = Resources.ResourceManager.GetString("lblCopyright");
+      status1.Items[(int)statusBarIndex.Status].Text = Resources.ResourceManager.GetString("statusAmpDisconnected");
+      status1.Items[(int)statusBarIndex.Preset].Text = "";
+      status1.Items[(int)statusBarIndex.Status].ToolTipText = Resources.ResourceManager.GetString("ToolTip_ConnectionStatus");
+      status1.Items[(int)statusBarIndex.Copyright].ToolTipText = Resources.ResourceManager.GetString("ToolTip_Copyright");
+      status1.Items[(int)statusBarIndex.Preset].ToolTipText = Resources.ResourceManager.GetString("ToolTip_CurrentPreset");
     }
 #endregion
 
@@ -528,7 +528,7 @@ namespace Braletra.MelroVik
     /// Unregisters the callbacks so SerialCom no longer calls into this form after it closes.
     /// </summary>
     private void frmMain_FormClosing(object sender, FormClosingEventArgs e) {
-      SerialCom.removeStatusChangeHandler(new SetConnectionState(UpdateStatusBar), new ChangePreset(this.ChangePreset));
+      SerialCom.RemoveStatusAndPresetChangeHandler(new SetConnectionState(UpdateStatusBar), new ChangePreset(this.ChangePreset));
     }
 
 

@@ -38,7 +38,7 @@ namespace Braletra.MelroVik.Communication
 
         /// <summary>
         /// Callbacks are static and shared by all instances. Handlers added here stay attached
-        /// until removed with removeStatusChangeHandler.
+        /// until removed with RemoveStatusAndPresetChangeHandler.
         /// </summary>
         private volatile static Delegates.SetConnectionState _OnStatusChanged;
         private volatile static Braletra.MelroVik.UserControls.ChangePreset _OnPresetChanged;
@@ -131,7 +131,7 @@ namespace Braletra.MelroVik.Communication
             else
                 _OnPresetChanged += presetChangeHandler;
         }
-        public static void removeStatusChangeHandler(Delegates.SetConnectionState myDelegate,Braletra.MelroVik.UserControls.ChangePreset presetChangeHandler)
+        public static void RemoveStatusAndPresetChangeHandler(Delegates.SetConnectionState myDelegate,Braletra.MelroVik.UserControls.ChangePreset presetChangeHandler)
         {
             if (_OnStatusChanged != null && myDelegate!=null)
                 _OnStatusChanged -= myDelegate;
@@ -649,10 +649,11 @@ namespace Braletra.MelroVik.Communication
         }
 
         /// <summary>
-        /// Simple method to just check if we were started using the /DISABLEDSPSEARCH command line argument.
+        /// Simple method to just check if we were started using the /DISABLEDSPSEARCH command line argument
+        /// or the user chose to work offline.
         /// </summary>
         /// <returns></returns>
-        public bool DisableComPortSearch()
+        public bool IsComPortSearchDisabled()
         {
             return disableDSPsearch;
         }
@@ -818,8 +819,8 @@ namespace Braletra.MelroVik.Communication
 
                     if (_comPort.IsOpen)
                     {
-                        int BytesRed = _comPort.Read(_revBytes, i, BytesToRead);
-                        Program.LogComm.DebugFormat("Received {0} from the port", BytesRed.ToString());
+                        int bytesRead = _comPort.Read(_revBytes, i, BytesToRead);
+                        Program.LogComm.DebugFormat("Received {0} from the port", bytesRead.ToString());
                         DumpBytes2Log(_revBytes);
                     }
                     else

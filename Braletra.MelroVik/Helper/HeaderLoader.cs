@@ -30,7 +30,6 @@ namespace Braletra.MelroVik.Helper
                     // ResourceManager.GetString returns null when the key is missing, so the
                     // result can be null rather than empty.
                     retValue = Properties.Resources.ResourceManager.GetString("lblSettingsOverviewCaptionN");
-                    retValue = Properties.Resources.ResourceManager.GetString("lblSettingsOverviewCaptionN");
                     break;
                 case PresetDefinition.SummingPreset1:
                 case PresetDefinition.SummingPreset2:
