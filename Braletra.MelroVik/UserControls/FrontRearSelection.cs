@@ -30,7 +30,7 @@ namespace Braletra.MelroVik.UserControls
         private System.Windows.Forms.Button btnBack;
         private System.Windows.Forms.Label lblPresent;
         private System.Windows.Forms.Label lblSetting;
-        private System.Windows.Forms.Button bntFront;
+        private System.Windows.Forms.Button btnFront;
         private System.Windows.Forms.Button btnRear;
 
         // what dialog type do we require -> each dialog is now sole
@@ -103,7 +103,7 @@ namespace Braletra.MelroVik.UserControls
         // set focus to us .. when we should show up .. 
         public override void Activate()
         {
-            bntFront.Focus();
+            btnFront.Focus();
         }
 
         // close the currently shown modal dialog ..
@@ -146,7 +146,7 @@ namespace Braletra.MelroVik.UserControls
                 _childWndDelegate(this, _callerDialog);
         }
 
-        private void bntFront_Click(object sender, EventArgs e)
+        private void btnFront_Click(object sender, EventArgs e)
         {
             // Nothing opens unless a child window delegate was supplied.
             if (_childWndDelegate != null)
@@ -203,7 +203,7 @@ namespace Braletra.MelroVik.UserControls
             this.btnBack = new System.Windows.Forms.Button();
             this.lblPresent = new System.Windows.Forms.Label();
             this.lblSetting = new System.Windows.Forms.Label();
-            this.bntFront = new System.Windows.Forms.Button();
+            this.btnFront = new System.Windows.Forms.Button();
             this.btnRear = new System.Windows.Forms.Button();
             this.SuspendLayout();
             // 
@@ -247,16 +247,16 @@ namespace Braletra.MelroVik.UserControls
             this.lblSetting.TabIndex = 12;
             this.lblSetting.Text = "Running Function";
             // 
-            // bntFront
+            // btnFront
             // 
-            this.bntFront.Font = new System.Drawing.Font("Microsoft Sans Serif", 15.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.bntFront.Location = new System.Drawing.Point(114, 175);
-            this.bntFront.Name = "bntFront";
-            this.bntFront.Size = new System.Drawing.Size(251, 94);
-            this.bntFront.TabIndex = 13;
-            this.bntFront.Text = "Front\r\n(Channel 1+2)";
-            this.bntFront.UseVisualStyleBackColor = true;
-            this.bntFront.Click += new System.EventHandler(this.bntFront_Click);
+            this.btnFront.Font = new System.Drawing.Font("Microsoft Sans Serif", 15.75F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.btnFront.Location = new System.Drawing.Point(114, 175);
+            this.btnFront.Name = "btnFront";
+            this.btnFront.Size = new System.Drawing.Size(251, 94);
+            this.btnFront.TabIndex = 13;
+            this.btnFront.Text = "Front\r\n(Channel 1+2)";
+            this.btnFront.UseVisualStyleBackColor = true;
+            this.btnFront.Click += new System.EventHandler(this.btnFront_Click);
             // 
             // btnRear
             // 
@@ -273,7 +273,7 @@ namespace Braletra.MelroVik.UserControls
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.Controls.Add(this.bntFront);
+            this.Controls.Add(this.btnFront);
             this.Controls.Add(this.lblSetting);
             this.Controls.Add(this.lblPresent);
             this.Controls.Add(this.btnBack);

@@ -25,7 +25,7 @@ namespace Braletra.MelroVik.UserControls
         /// </summary>
         private void InitializeComponent()
         {
-            this.lblTimeDelay = new System.Windows.Forms.Label();
+            this.lblSetting = new System.Windows.Forms.Label();
             this.lblPresent = new System.Windows.Forms.Label();
             this.lblOSCaption = new System.Windows.Forms.Label();
             this.btnBack = new System.Windows.Forms.Button();
@@ -33,15 +33,15 @@ namespace Braletra.MelroVik.UserControls
             this.groupBoxLevelAdj = new System.Windows.Forms.GroupBox();
             this.SuspendLayout();
             // 
-            // lblTimeDelay
+            // lblSetting
             // 
-            this.lblTimeDelay.Font = new System.Drawing.Font("Microsoft Sans Serif", 15F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.lblTimeDelay.Location = new System.Drawing.Point(-5, 38);
-            this.lblTimeDelay.Name = "lblTimeDelay";
-            this.lblTimeDelay.Size = new System.Drawing.Size(740, 35);
-            this.lblTimeDelay.TabIndex = 0;
-            this.lblTimeDelay.Text = "Input Adjusting";
-            this.lblTimeDelay.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            this.lblSetting.Font = new System.Drawing.Font("Microsoft Sans Serif", 15F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lblSetting.Location = new System.Drawing.Point(-5, 38);
+            this.lblSetting.Name = "lblSetting";
+            this.lblSetting.Size = new System.Drawing.Size(740, 35);
+            this.lblSetting.TabIndex = 0;
+            this.lblSetting.Text = "Input Adjusting";
+            this.lblSetting.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
             // lblPresent
             // 
@@ -118,14 +118,14 @@ namespace Braletra.MelroVik.UserControls
             this.Controls.Add(this.btnBack);
             this.Controls.Add(this.lblPresent);
             this.Controls.Add(this.lblOSCaption);
-            this.Controls.Add(this.lblTimeDelay);
+            this.Controls.Add(this.lblSetting);
             this.Name = "InputAdjustion";
             this.Size = new System.Drawing.Size(741, 540);
             this.Load += new System.EventHandler(this.InputAdjustion_Load);
             this.ResumeLayout(false);
         }
 
-        private System.Windows.Forms.Label lblTimeDelay;
+        private System.Windows.Forms.Label lblSetting;
         private System.Windows.Forms.Label lblPresent;
         private System.Windows.Forms.Label lblOSCaption;
         private System.Windows.Forms.Button btnBack;

@@ -223,7 +223,7 @@ namespace Braletra.MelroVik.UserControls
                 label.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
                 tPanel.Controls.Add(label, (int)i, (int)TablePosition.Q);
                 _QLabel[i] = label;
-                // The band starts with the default Q, which the constructor's PopulateData stores.
+                // The band starts with the default Q, the same Q a new DataSingleEQ holds.
                 SetQLabelText((int)i, DataSingleEQ.GetDefaultQ());
 
                 CustomIndexedButton button = new CustomIndexedButton((int)i, new ButtonClicked(this.ParaEQButton_Clicked));
@@ -344,7 +344,7 @@ namespace Braletra.MelroVik.UserControls
 
             lblCaption.Text = HeaderLoader.GetCaptionText(_presetDefinition);
             lblPresent.Text = HeaderLoader.GetPresentText(_presetDefinition);
-            this.lblTimeDelay.Text = Resources.ResourceManager.GetString("InputAdjustionCaption");
+            this.lblSetting.Text = Resources.ResourceManager.GetString("InputAdjustionCaption");
         }
 
         /// <summary>
@@ -395,11 +395,11 @@ namespace Braletra.MelroVik.UserControls
                     for (int i = 0; i < 10; i++)
                     {
                         DataSingleEQ    data =
-                            Program._dataSettingsOverview[(int)0].inputAdjusting._eqSettings[i];
+                            Program._dataSettingsOverview[0].inputAdjusting._eqSettings[i];
                         _EQ[i].GetData(ref data);
 
                         data =
-                            Program._dataSettingsOverview[(int)1].inputAdjusting._eqSettings[i];
+                            Program._dataSettingsOverview[1].inputAdjusting._eqSettings[i];
                         _EQ[i].GetData(ref data);
                     }
                     break;
@@ -407,7 +407,7 @@ namespace Braletra.MelroVik.UserControls
                     for (int i = 0; i < 10; i++)
                     {
                         DataSingleEQ    data =
-                            Program._dataSettingsOverview[(int)0].inputAdjusting._eqSettings[i];
+                            Program._dataSettingsOverview[0].inputAdjusting._eqSettings[i];
                         _EQ[i].GetData(ref data);
                     }
                     break;
@@ -416,7 +416,7 @@ namespace Braletra.MelroVik.UserControls
                     for (int i = 0; i < 10; i++)
                     {
                         DataSingleEQ    data =
-                            Program._dataSettingsOverview[(int)1].inputAdjusting._eqSettings[i];
+                            Program._dataSettingsOverview[1].inputAdjusting._eqSettings[i];
                         _EQ[i].GetData(ref data);
                     }
                     break;
@@ -440,7 +440,7 @@ namespace Braletra.MelroVik.UserControls
                     for (int i = 0; i < 10; i++)
                     {
                         DataSingleEQ    data =
-                            Program._dataSettingsOverview[(int)0].inputAdjusting._eqSettings[i];
+                            Program._dataSettingsOverview[0].inputAdjusting._eqSettings[i];
                         _EQ[i].SetData(data);
                     }
                     break;
@@ -449,7 +449,7 @@ namespace Braletra.MelroVik.UserControls
                     for (int i = 0; i < 10; i++)
                     {
                         DataSingleEQ    data =
-                            Program._dataSettingsOverview[(int)1].inputAdjusting._eqSettings[i];
+                            Program._dataSettingsOverview[1].inputAdjusting._eqSettings[i];
                         _EQ[i].SetData(data);
                     }
                     break;

@@ -33,8 +33,7 @@ namespace Braletra.MelroVik.UserControls
         {
             this.InitializeComponent();
 
-            // A new editor shows a new crossover: CrossoverSettings stores its editors before any
-            // SetData, and this leaves the stored defaults as they are.
+            // A new editor shows the values of a new crossover.
             this.SetData(new DataSingleBiQuad());
 
             // Return runs the same validation as leaving a box.

@@ -530,7 +530,7 @@ namespace Braletra.MelroVik.UserControls
         }
 
         /// <summary>
-        /// sets access to NF and SF controls
+        /// sets access to high and low pass controls
         /// </summary>
         private void SetAccess4HLPass()
         {
@@ -557,7 +557,7 @@ namespace Braletra.MelroVik.UserControls
             bool err = false;
             TextBox textBox = (TextBox)sender;
 
-            string text = ((TextBox)sender).Text;
+            string text = textBox.Text;
             // Empty text is accepted without a message and counts as valid.
             if (text == "") return true;
 

@@ -567,11 +567,11 @@ namespace Braletra.MelroVik.UserControls
                         hasError = true;
                         throw new FormatException(Resources.ResourceManager.GetString("InvalidDistance"));
                     }
-                    double inchVal = cmVal / (double)2.54;
+                    double inchVal = cmVal / 2.54;
                     txtINCH.Text = inchVal.ToString("000.0");
                     // 34.3 cm per ms is the speed of sound in air. Example: 171.5 cm gives 67.5
                     // inch and 5.00 ms.
-                    float timeVal = (float)(cmVal / (double)34.3);
+                    float timeVal = (float)(cmVal / 34.3);
                     txtMS.Text = timeVal.ToString("00.00");
                     _boxValue = timeVal;
                 }
@@ -592,10 +592,10 @@ namespace Braletra.MelroVik.UserControls
                         throw new FormatException(Resources.ResourceManager.GetString("InvalidDistance"));
                     }
 
-                    double cmVal = inchVal * (double)2.54;
+                    double cmVal = inchVal * 2.54;
                     txtCM.Text = cmVal.ToString("000.0");
 
-                    float timeVal = (float)(cmVal / (double)34.3);
+                    float timeVal = (float)(cmVal / 34.3);
                     txtMS.Text = timeVal.ToString("00.00");
                     _boxValue = timeVal;
                 }
@@ -615,8 +615,8 @@ namespace Braletra.MelroVik.UserControls
                         hasError = true;
                         throw new FormatException(Resources.ResourceManager.GetString("InvalidDelay"));
                     }
-                    double cmVal = timeVal * (double)34.3;
-                    double inchVal = cmVal / (double)2.54;
+                    double cmVal = timeVal * 34.3;
+                    double inchVal = cmVal / 2.54;
                     txtCM.Text = cmVal.ToString("000.0");
                     txtINCH.Text = inchVal.ToString("000.0");
                     _boxValue = (float)timeVal;
@@ -729,9 +729,9 @@ namespace Braletra.MelroVik.UserControls
                     // gives 0 ms and value 0 gives 15 ms, the same upper limit CalculateDelay
                     // enforces.
                     newValue = _MaxValue - newValue;
-                    _boxValue = (float)(Convert.ToDouble(newValue) * 0.02);
+                    _boxValue = (float)(newValue * 0.02);
                     txtMS.Text = (_boxValue).ToString("0.00");
-                    txtINCH.Text = ((double)_boxValue / (double)2.54).ToString("0.00");
+                    txtINCH.Text = (_boxValue / 2.54).ToString("0.00");
                     // This rewrites the cm and inch boxes from the ms text and replaces the inch
                     // text set just above. Example: 5.00 ms gives 171.5 cm and 067.5 inch.
                     CalculateDelay(MasterValue.Time);
@@ -741,7 +741,7 @@ namespace Braletra.MelroVik.UserControls
                     // leaves 12. Example: 0 gives 6.0 dB, 12 gives 0.0 dB and 243 gives -115.5 dB.
                     // The scroll value is therefore the stored level minus 12.
                     newValue = _MaxValue - newValue - 243;
-                    _boxValue = (float)(Convert.ToDouble(newValue) * 0.5);
+                    _boxValue = (float)(newValue * 0.5);
                     txtMS.Text = _boxValue.ToString("0.0");
                     break;
                 case DisplayMode.Phase:
@@ -770,7 +770,7 @@ namespace Braletra.MelroVik.UserControls
                 // The stored delay is the number of 0.020833334 ms steps plus one, so 0 ms is
                 // stored as 1. Example: 5.00 ms / 0.020833334 = 240, stored as 241. SetData
                 // subtracts the one again and reads a stored 0 the same as 1.
-                newValue = (int)Math.Round((double)(_boxValue / 0.020833334f));
+                newValue = (int)Math.Round(_boxValue / 0.020833334f);
                 newValue ++;
             }
 
@@ -778,7 +778,7 @@ namespace Braletra.MelroVik.UserControls
             {
                 // The stored level is 24 minus twice the dB value, rounded. Example: 6 dB gives
                 // 12, 0 dB gives 24, and -115.5 dB gives 255, which is _MaxValue in Level mode.
-                newValue = (int)Math.Round((double)(-((_boxValue * (float)2) - (float)24)));
+                newValue = (int)Math.Round(-((_boxValue * 2) - 24));
             }
 
             if (_DisplayMode == DisplayMode.Phase)
@@ -876,21 +876,21 @@ namespace Braletra.MelroVik.UserControls
         /// <param name="mVal"></param>
         private void DataHasChanged(MasterValue mVal)
         {
-            bool error = false;
+            bool valid = false;
             if (_DisplayMode == DisplayMode.Delay)
             {
-                // CalculateDelay returns true on success, so error is true only for valid input.
+                // CalculateDelay returns true on success.
                 // Invalid input leaves _boxValue and the scroll bar unchanged and sends nothing.
-                error = CalculateDelay(mVal);
+                valid = CalculateDelay(mVal);
             }
             else
             {
                 // In Level mode only the gain text is range-checked, whichever box triggered the
                 // call.
-                error = CalculateDelay(MasterValue.Undefined);
+                valid = CalculateDelay(MasterValue.Undefined);
             }
 
-            if (error)
+            if (valid)
             {
                 // The scroll bar follows the typed value without firing its own update, and the
                 // value is then sent once.

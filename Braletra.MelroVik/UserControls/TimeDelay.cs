@@ -82,7 +82,7 @@ namespace Braletra.MelroVik.UserControls
         public override void Activate()
         {
             // Front left is first in the tab order, so it gets focus when the screen is entered.
-            _delays[0].Activate();
+            _delays[(int)Delay.FrontLeft].Activate();
         }
 
         // base gets called first..
