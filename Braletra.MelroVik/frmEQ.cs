@@ -237,17 +237,17 @@ namespace Braletra.MelroVik
             }
 
             int ch = 0;
-            SingleEQ temp = null;
+            SingleEQ changedEQ = null;
             if (pos == ControlPosition.Left)
             {
                 ch = 0;
-                temp = _EQ.Left[index];
+                changedEQ = _EQ.Left[index];
             }
 
             if (pos == ControlPosition.Right)
             {
                 ch = 1;
-                temp = _EQ.Right[index];
+                changedEQ = _EQ.Right[index];
             }
 
             int fr = (int)_frontRear;
@@ -255,7 +255,7 @@ namespace Braletra.MelroVik
             // example, a value of 3 selects slot 1 and a value of 2 selects slot 0. ch is 0 for
             // left and 1 for right.
             DataSingleEQ data = Program._dataSettingsOverview[((int)_presetSelection) & 1].GraphicEQs.FrontRearSelection[fr].LeftRightChannels[ch].EQList[index];
-            temp.GetData(ref data);
+            changedEQ.GetData(ref data);
             Program.Log.InfoFormat("Value of EQ at frequence {0}Hz has changed. new gain is {1} dB, Q factor is {2}", 
                         data.iFrequence.ToString(),
                         data.fGain.ToString("0.0"),
@@ -307,15 +307,15 @@ namespace Braletra.MelroVik
             {
                 if (_presetSelection == PresetDefinition.Undefined)
                 {
-                    // With no preset chosen yet, the stored sets are read in turn, slot 0 and then
-                    // slot 1. Each one is passed to the band controls' GetData.
-                    DataSingleEQ left = Program._dataSettingsOverview[((int)(0)) & 1].GraphicEQs.FrontRearSelection[(int)(_frontRear)].LeftRightChannels[(int)ControlPosition.Left].EQList[i];
-                    DataSingleEQ right = Program._dataSettingsOverview[((int)(0)) & 1].GraphicEQs.FrontRearSelection[(int)(_frontRear)].LeftRightChannels[1].EQList[i];
+                    // With no preset chosen yet, the controls' values are written into both stored
+                    // sets, slot 0 and then slot 1, through the band controls' GetData.
+                    DataSingleEQ left = Program._dataSettingsOverview[0].GraphicEQs.FrontRearSelection[(int)(_frontRear)].LeftRightChannels[(int)ControlPosition.Left].EQList[i];
+                    DataSingleEQ right = Program._dataSettingsOverview[0].GraphicEQs.FrontRearSelection[(int)(_frontRear)].LeftRightChannels[1].EQList[i];
                     _EQ.Left[i].GetData(ref left);
                     _EQ.Right[i].GetData(ref right);
 
-                    left = Program._dataSettingsOverview[((int)(1)) & 1].GraphicEQs.FrontRearSelection[(int)(_frontRear)].LeftRightChannels[0].EQList[i];
-                    right = Program._dataSettingsOverview[((int)(1)) & 1].GraphicEQs.FrontRearSelection[(int)(_frontRear)].LeftRightChannels[1].EQList[i];
+                    left = Program._dataSettingsOverview[1].GraphicEQs.FrontRearSelection[(int)(_frontRear)].LeftRightChannels[0].EQList[i];
+                    right = Program._dataSettingsOverview[1].GraphicEQs.FrontRearSelection[(int)(_frontRear)].LeftRightChannels[1].EQList[i];
                     _EQ.Left[i].GetData(ref left);
                     _EQ.Right[i].GetData(ref right);
                 }
@@ -535,7 +535,7 @@ namespace Braletra.MelroVik
             Label label = new Label();
             
             label.Text = Properties.Resources.ResourceManager.GetString("lblLeftChannel");
-            this.tPanel.Controls.Add(label, (int)TablePosition.LeftChHeader, 0);
+            this.tPanel.Controls.Add(label, 0, (int)TablePosition.LeftChHeader);
             label.Anchor = AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Top;
 			label.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             
@@ -614,8 +614,7 @@ namespace Braletra.MelroVik
                 label.Width = 27;
                 label.Height = 24;
                 // A 6-point font is used so the two-line Q text fits the 27 x 24 label.
-                Font font = new Font(label.Font.FontFamily, 6);
-                label.Font = font;
+                label.Font = new Font(label.Font.FontFamily, 6);
                 label.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
                 tPanel.Controls.Add(label, (int)i, (int)TablePosition.QFactor);
                 tPanel.Anchor = AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Top;
@@ -628,8 +627,7 @@ namespace Braletra.MelroVik
                 button.Width = 27;
                 button.AutoSize = false;
                 button.Text = "Par\nEQ";
-                font = new Font(button.Font.FontFamily, 6.75f);
-                button.Font = font;
+                button.Font = new Font(button.Font.FontFamily, 6.75f);
 				
                 tPanel.Controls.Add(button, (int)i, (int)TablePosition.ParaEQButton);
                 button.Anchor = AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Top;

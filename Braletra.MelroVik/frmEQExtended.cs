@@ -54,9 +54,9 @@ namespace Braletra.MelroVik
                 // The group box shrinks to 165 px wide. Everything to its right, and the form
                 // itself, moves left by the same amount. With the designer width of 245, diff is
                 // 80.
-                const int widthdiff = 165;
-                int diff = groupBoxGainSettings.Width - widthdiff;
-                groupBoxGainSettings.Width = widthdiff;
+                const int limitedWidth = 165;
+                int diff = groupBoxGainSettings.Width - limitedWidth;
+                groupBoxGainSettings.Width = limitedWidth;
 
                 lblRightCh.Left -= diff;
                 lblQ.Left -= diff;
@@ -406,7 +406,7 @@ namespace Braletra.MelroVik
         {
             // The same value is passed to both sliders so the two channels move together.
             eqGainLeft.ChangeValue(value);
-            eqGainRight.ChangeValue((value));
+            eqGainRight.ChangeValue(value);
         }
 
         /// <summary>
@@ -512,7 +512,7 @@ namespace Braletra.MelroVik
                 // Both channels receive identical data.
                 DataSingleEQ data = new DataSingleEQ();
                 eqGainLeft.GetData(ref data);
-                data.dQ = 4.0;
+                data.dQ = DataSingleEQ.GetDefaultQ();
                 data.fGain = 0f;
                 // The default centre frequency depends on the band index and on whether the band
                 // is limited.
