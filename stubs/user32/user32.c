@@ -1,5 +1,5 @@
 /*
- * Stand-in for user32.dll's GetDCEx and ReleaseDC, the user32 functions a job of the program calls
+ * Stand-in for user32.dll's GetDCEx and ReleaseDC, the user32 functions the program calls
  * (CustomBaseControl's Paint handler through Win32APICalls, to draw a coloured border).
  * Mono loads this file, built as libUser32.so beside the program, for DllImport("User32.dll").
  *
